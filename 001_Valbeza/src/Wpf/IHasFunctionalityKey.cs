@@ -1,0 +1,9 @@
+using Valbeza.FunctionalitiesLimitation;
+
+namespace Valbeza.Wpf
+{
+    public interface IHasFunctionalityKey
+    {
+        EnumFunctionalityKey FunctionalityKey { get; }
+    }
+}
