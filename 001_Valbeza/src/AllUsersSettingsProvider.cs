@@ -36,13 +36,13 @@ namespace Valbeza
         {
             // The path is computed on first use and cached until UseAssemblyVersionInConfigPath
             // changes.
-            get { return _configFolderName ?? (_configFolderName = FileUtils.GetAppConfigFolderPath(UseAssemblyVersionInConfigPath)); }
+            get { return _configFolderName ?? (_configFolderName = FileUtils.GetLocalConfigFolderPath(UseAssemblyVersionInConfigPath)); }
             private set { _configFolderName = value; }
         }
 
         /// <summary>
         /// Determines whether to use the full assembly version in the .Config folder
-        /// path (<see cref="FileUtils.GetAppConfigFolderPath"/> for extra details)
+        /// path (<see cref="FileUtils.GetLocalConfigFolderPath"/> for extra details)
         /// for the <see cref="ConfigFolderName"/>.
         /// </summary>
         public static bool UseAssemblyVersionInConfigPath

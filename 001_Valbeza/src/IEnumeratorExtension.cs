@@ -42,6 +42,20 @@ namespace Valbeza
         }
 
         /// <summary>
+        /// Reads the sequence once into <paramref name="list"/>, which is empty for a null sequence.
+        /// </summary>
+        public static bool IsNotEmpty<T>(this IEnumerable<T> items, out List<T> list)
+        {
+            list = items?.ToList() ?? new List<T>();
+            return list.Count > 0;
+        }
+
+        public static bool IsEmpty<T>(this IEnumerable<T> items)
+        {
+            return !items.Any();
+        }
+
+        /// <summary>
         /// If sequence is <c>null</c>, returns empty collection.
         /// </summary>
         /// <typeparam name="T">Type the enumerator enumerates</typeparam>
@@ -202,6 +216,14 @@ namespace Valbeza
         public static IEnumerable<T> AsEnumerable<T>(this T value)
         {
             yield return value;
+        }
+
+        /// <summary>
+        /// A one-item sequence, or an empty one when the value is null.
+        /// </summary>
+        public static IEnumerable<T> YieldOrEmpty<T>(this T value) where T : class
+        {
+            return value == null ? Enumerable.Empty<T>() : value.AsEnumerable();
         }
         #endregion
 

@@ -137,6 +137,13 @@ namespace Valbeza
 	}
 
 	/// <summary>
+	/// Marks a visitor type; IVisitable and IVisitableFunc accept only visitors.
+	/// </summary>
+	public interface IVisitor
+	{
+	}
+
+	/// <summary>
 	/// Visits an untyped object, unlike IVisitable&lt;T&gt;, which is bound to one visitor type.
 	/// </summary>
 	public interface IReflectionVisitor : IVisitor

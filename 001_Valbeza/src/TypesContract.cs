@@ -1,17 +1,11 @@
 using System.Drawing.Text;
 using System.Windows;
 using System.Windows.Threading;
-using Valbeza.Commands;
-using Valbeza.Controls;
-using Valbeza.Extensibility;
 using Valbeza.License;
-using Valbeza.Math;
-using Valbeza.QT;
 using Valbeza.Serialization;
 using Valbeza.Services;
-using Valbeza.Widgets;
 using Valbeza.Xml;
-using Valbeza.Xml.SchemasManager;
+using static Valbeza.Xml.SchemasManager;
 using Valbeza.FunctionalitiesLimitation;
 
 namespace Valbeza

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Serialization;
-using MindTouch.Extensions.Time;
 using Valbeza.IO;
 using Valbeza.Services;
 

@@ -350,7 +350,7 @@ namespace Valbeza.Core
             }
             // With onlyFirstRun, only the first run is read, so no property can come out as
             // differing between runs.
-            var convertedRuns = onlyFirstRun ? runs.First().Yield().ToList() : runs.ToList();
+            var convertedRuns = onlyFirstRun ? runs.First().AsEnumerable().ToList() : runs.ToList();
 
             // This overwrites any indent taken from the left margin above. The margin-derived
             // indent only survives when the range has no runs.

@@ -50,8 +50,8 @@ namespace Valbeza.FunctionalitiesLimitation
             }
             switch (mode)
             {
-                case EnumFunctionalityBehaviorKey.Nominal:
-                case EnumFunctionalityBehaviorKey.ProBehavior:
+                case EnumFunctionalityBehaviorKey.FullBehavior:
+                case EnumFunctionalityBehaviorKey.TrialBehavior:
                     return true;
                 case EnumFunctionalityBehaviorKey.FreemiumBehavior:
                     return false;

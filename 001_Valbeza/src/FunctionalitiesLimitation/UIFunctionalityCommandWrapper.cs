@@ -125,8 +125,8 @@ namespace Valbeza.FunctionalitiesLimitation
             executed = false;
             switch (this.CommandFunctionalityBehaviorKey)
             {
-                case EnumFunctionalityBehaviorKey.Nominal:
-                case EnumFunctionalityBehaviorKey.ProBehavior:
+                case EnumFunctionalityBehaviorKey.FullBehavior:
+                case EnumFunctionalityBehaviorKey.TrialBehavior:
                     NestedCommand.Execute(parameter, this.CommandTarget);
                     executed = true;
                     break;

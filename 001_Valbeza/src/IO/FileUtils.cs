@@ -291,7 +291,7 @@ namespace Valbeza.IO
     /// <returns></returns>
     private static string GetProductNamePerVariant()
     {
-      LicenseManager licenseManager = LicenseManager.Instance;
+      ILicenseManager licenseManager = LicenseManager.Instance;
       //  license manager could be null when called from tests
       if (licenseManager != null)
       {

@@ -72,6 +72,7 @@ namespace Valbeza.License
 	[Flags]
 	public enum LicenseTypeBitFlags
 	{
+		None = 0,
 		NoLicense = 1,
 		Trial = 2,
 		EducationSub = 4,

@@ -648,7 +648,7 @@ namespace Valbeza.License
             {
                 // AccessViolationException is the error for unmanaged code in .Net 4.0. It should be a native CLR error in .Net 3.5
                 DebugTools.DevAssert(ex is AccessViolationException, "Exception of unknown type occured in license validation.");
-                OnDisplayLicenseMessage(new LicenseCbArgs(LicenseMessageName.LicenseRequestFailedE, null));
+                OnDisplayLicenseMessage(new LicenseCbArgs(LicenseMessageName.LicenseRequestFailedE, null, null));
                 return false;
             }
         }
@@ -715,7 +715,7 @@ namespace Valbeza.License
             }
             else
             {
-                OnDisplayLicenseMessage(new LicenseCbArgs(messageName, null));
+                OnDisplayLicenseMessage(new LicenseCbArgs(messageName, null, null));
             }
 
             return result;
@@ -742,7 +742,7 @@ namespace Valbeza.License
                     return true;
                 }
             }
-            OnDisplayLicenseMessage(new LicenseCbArgs(LicenseMessageName.ApplyInvalidInputE, null));
+            OnDisplayLicenseMessage(new LicenseCbArgs(LicenseMessageName.ApplyInvalidInputE, null, null));
             return false;
         }
 
@@ -756,7 +756,7 @@ namespace Valbeza.License
             // Port 0 is treated as missing. There is no upper bound on the port value.
             if (string.IsNullOrEmpty(host) || port == 0)
             {
-                OnDisplayLicenseMessage(new LicenseCbArgs(LicenseMessageName.ApplyInvalidInputE, null));
+                OnDisplayLicenseMessage(new LicenseCbArgs(LicenseMessageName.ApplyInvalidInputE, null, null));
                 return false;
             }
             ClearLicenseProperties();
@@ -792,15 +792,15 @@ namespace Valbeza.License
                 // while Jan 1 to Mar 1 falls through to the fallback.
                 if (_provider.IsSubscriptionLicense())
                 {
-                    licenseType = IsEducationalLicense ? LicenseType.AcademicSubscription : LicenseType.Subscription;
+                    licenseType = IsEducationalLicense ? LicenseType.EducationSub : LicenseType.CommercialSub;
                 }
                 else if (isHomeUseLicense)
                 {
-                    licenseType = IsEducationalLicense ? LicenseType.AcademicPermanentHomeUse : LicenseType.PermanentHomeUse;
+                    licenseType = IsEducationalLicense ? LicenseType.EducationTerm : LicenseType.CommercialTerm;
                 }
                 else if (noExpirationDate)
                 {
-                    licenseType = IsEducationalLicense ? LicenseType.AcademicPermanent : LicenseType.Permanent;
+                    licenseType = IsEducationalLicense ? LicenseType.Education : LicenseType.Commercial;
                 }
                 else if (ExpirationDate >= IssueDate && (ExpirationDate - IssueDate) <= _oneMonth)
                 {
@@ -810,8 +810,8 @@ namespace Valbeza.License
                 {
                     DebugTools.FailAssertion("IssueDate: {0}, ExpirationDate: {1}, isAcademic: {2}",
                         IssueDate, ExpirationDate, IsEducationalLicense);
-                    // Expiration and no expiration dates gave unexpected results. Treat this as generic Permanent license
-                    licenseType = IsEducationalLicense ? LicenseType.AcademicPermanentHomeUse : LicenseType.PermanentHomeUse;
+                    // Expiration and no expiration dates gave unexpected results. Treat this as a term license
+                    licenseType = IsEducationalLicense ? LicenseType.EducationTerm : LicenseType.CommercialTerm;
                 }
 
                 return licenseType;
@@ -1090,7 +1090,7 @@ namespace Valbeza.License
             string licenseMessageText = string.Empty;
 
             // Add the message from the provider to the user defined message from the Resource Dictionary
-            if (cbArgs.MessageName != LicenseMessageName.NoMessageR)
+            if (cbArgs.MessageName != LicenseMessageName.MessageNoneE)
             {    // Not the no message string.
                 licenseMessageStr = _licenseMessageDictionary[cbArgs.MessageName] as string;
                 string keyWorksMsg = cbString;

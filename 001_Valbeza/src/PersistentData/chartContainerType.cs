@@ -1,7 +1,7 @@
 namespace Valbeza.PersistentData {
     using Valbeza.Serialization;
     using System.ComponentModel;
-    using IOleSizeData = Valbeza.Controllers.IOleSizeData;
+    
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
     [System.SerializableAttribute()]
@@ -24,7 +24,7 @@ namespace Valbeza.PersistentData {
 
         #region added properties
 
-        public chartContainerType(Valbeza.Controllers.IOleSizeData sizeData)
+        public chartContainerType(IOleSizeData sizeData)
             : this()
         {
             DebugTools.DevAssert(!sizeData.AutoResize, null);

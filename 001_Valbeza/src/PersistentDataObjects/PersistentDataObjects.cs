@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Windows;
 using Valbeza.Serialization;
-using Valbeza.Utils;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 

@@ -89,9 +89,9 @@ namespace Valbeza.PersistentDataObjects {
             var regionCollection = Item as Valbeza.PersistentData.IRegionCollectionType;
             if (regionCollection?.Regions != null)
             {
-                // Re-parent the inner regions
+                // Re-parent the inner regions: they take the provider of the region converted
                 foreach (var nestedRegion in regionCollection.Regions)
-                    nestedRegion.S11NProvider = this;
+                    nestedRegion.S11NProvider = regionType.S11NProvider;
             }
 
             convertedfrom            = regionType.convertedfrom;
@@ -266,7 +266,7 @@ namespace Valbeza.PersistentDataObjects {
                     _s11NProvider = value;
 
                     // Propagate to child regions
-                    EnumerableExtensions.Each(Regions.EmptyIfNull(),
+                    IEnumeratorExtension.Each(Regions.EmptyIfNull(),
                         region => region.S11NProvider = value);
 
                     SetXaml();

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Documents;
 using Valbeza.Wpf;
+using Valbeza.Wpf.ImageManipulation;
 using System.IO.Packaging;
 using System.IO;
 

@@ -1,19 +1,8 @@
 using Valbeza.Wpf;
 using System.IO.Packaging;
 using System.Reflection;
-using Valbeza.Serialization.Mathcad.Worksheet40.AreaStyles;
-using Valbeza.Serialization.Mathcad.Worksheet40.Footnote;
-using Valbeza.Serialization.Mathcad.Worksheet40.Layout;
-using Valbeza.Serialization.Mathcad.Worksheet40.PageArea;
-using Valbeza.Serialization.Mathcad.Worksheet40.Query;
-using Valbeza.Serialization.Mathcad.Worksheet40.Region;
-using Valbeza.Serialization.Mathcad.Worksheet40.Rule;
-using Valbeza.Serialization.Mathcad.Worksheet40.View;
 using System.Xml.Serialization;
-using Valbeza.Serialization.Mathcad.Worksheet40;
 using Valbeza.Wpf.ImageManipulation;
-using Valbeza.Serialization.Mathcad.Worksheet40.Graph;
-using Valbeza.Serialization.Mathcad.Worksheet40.Math;
 
 namespace Valbeza.Serialization
 {

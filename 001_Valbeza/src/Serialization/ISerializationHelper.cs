@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Valbeza.Xml.SchemasManager;
+using static Valbeza.Xml.SchemasManager;
 
 namespace Valbeza.Serialization {
   /// <summary>

@@ -163,7 +163,7 @@ namespace Valbeza.Serialization
                         }
                         // Positions are found in the unmodified xamlText; offset converts them to
                         // positions in sb after earlier insertions.
-                        if (!EnumerableExtensions.IsNullOrEmpty(styleName) &&
+                        if (!IEnumeratorExtension.IsNullOrEmpty(styleName) &&
                             DebugTools.DevAssert(runElementPosition > -1).Passed)
                         {
                             string styleAttribute = " style=\"" + styleName + "\"";

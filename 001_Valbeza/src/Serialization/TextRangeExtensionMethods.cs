@@ -33,7 +33,7 @@ namespace Valbeza.Serialization
 
                 object content;
                 using (var xamlStream = xamlPart.GetStream())
-                    content = XamlReader.Load(xamlStream, context, useRestrictiveXamlReader: true);
+                    content = XamlReader.Load(xamlStream, context);
 
                 if (export)
                     range.LoadElementToExport(content);

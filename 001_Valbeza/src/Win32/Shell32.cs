@@ -18,10 +18,10 @@ public static class Shell32
         // See:  http://www.codeproject.com/KB/cs/Highlight_file_in_Explorer.aspx
         var pidlList = ILCreateFromPathW(filePath);
         int result = 0;
-        if (pidlList != nint.Zero) {
+        if (pidlList != IntPtr.Zero) {
             // With no child items, the pidl itself is the item, and its folder opens with it
             // selected.
-            result = SHOpenFolderAndSelectItems(pidlList, 0, nint.Zero, 0);
+            result = SHOpenFolderAndSelectItems(pidlList, 0, IntPtr.Zero, 0);
             // The ID list is freed right after use.
             ILFree(pidlList);
         }

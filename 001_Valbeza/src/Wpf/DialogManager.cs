@@ -9,16 +9,34 @@ namespace Valbeza.Wpf
     /// </summary>
     public class DialogManager : IDialogManager, IService
     {
-        public DialogResult ShowDialog(System.Windows.Forms.CommonDialog commonDialog)
+        public DialogResult ShowDialog(System.Windows.Forms.FileDialog commonDialog)
         {
-            return commonDialog.ShowDialog();
+            IsDialogOpen = true;
+            try
+            {
+                return commonDialog.ShowDialog();
+            }
+            finally
+            {
+                IsDialogOpen = false;
+            }
         }
 
-        public bool? ShowDialog(Microsoft.Win32.CommonDialog commonDialog)
+        public bool? ShowDialog(Microsoft.Win32.FileDialog commonDialog)
         {
-            // The nullable result from the WPF dialog is passed back unchanged.
-            return commonDialog.ShowDialog();
+            IsDialogOpen = true;
+            try
+            {
+                // The nullable result from the WPF dialog is passed back unchanged.
+                return commonDialog.ShowDialog();
+            }
+            finally
+            {
+                IsDialogOpen = false;
+            }
         }
+
+        public bool IsDialogOpen { get; set; }
 
         public bool IsConnected { get; set; }
     }

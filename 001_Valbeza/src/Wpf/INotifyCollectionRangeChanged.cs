@@ -16,4 +16,11 @@ namespace Valbeza.Wpf
         int Count();
         bool IsEmpty();
     }
+
+    /// <summary>
+    /// The range-change notification of a collection of T.
+    /// </summary>
+    public interface INotifyCollectionRangeChanged<out T> : IEnumerable<T>, INotifyCollectionRangeChanged
+    {
+    }
 }

@@ -44,5 +44,43 @@ namespace Valbeza.Wpf
         {
             return (inline as Span)?.Inlines;
         }
+
+        /// <summary>
+        /// Removes the empty runs and spans inside the inline, then the inline itself when nothing
+        /// is left in it. Returns the inline, or null when it was removed.
+        /// </summary>
+        public static Inline? RecursiveRemoveEmptyInlinesIncludingSelf(this Inline inline)
+        {
+            if (inline is Span span)
+            {
+                foreach (var child in span.Inlines.ToList())
+                {
+                    child.RecursiveRemoveEmptyInlinesIncludingSelf();
+                }
+            }
+
+            var isEmpty = inline is Run run ? string.IsNullOrEmpty(run.Text) : inline is Span emptySpan && emptySpan.Inlines.Count == 0;
+            if (!isEmpty)
+            {
+                return inline;
+            }
+
+            (inline.Parent as Span)?.Inlines.Remove(inline);
+            (inline.Parent as Paragraph)?.Inlines.Remove(inline);
+            return null;
+        }
+
+        /// <summary>
+        /// Clears the colour and decorations set locally on the link and its inlines, so that the
+        /// hyperlink style shows again.
+        /// </summary>
+        public static void ResetLinkStyleProps(this Hyperlink link)
+        {
+            foreach (var element in link.Inlines.ToList().Prepend(link))
+            {
+                element.ClearValue(TextElement.ForegroundProperty);
+                element.ClearValue(Inline.TextDecorationsProperty);
+            }
+        }
     }
 }

@@ -33,7 +33,7 @@ public static class TextRangeExtension
                     var element = inlines.Pop();
                     if (element is Run elementRun)
                     {
-                        runs = elementRun.Yield();
+                        runs = elementRun.AsEnumerable();
                         break;
                     }
                     if (element is Span elementSpan)
@@ -119,7 +119,7 @@ public static class TextRangeExtension
 
     private static FlowDocument GetDocument(this TextRange range) => range.Start.Parent.TryFindAncestorIncludingSelf<FlowDocument>(false);
 
-    public static object GetFormattingPropertyFromRuns(List<Run> runs, DependencyProperty formattingProperty, Func<object, object, bool> comparer = default)
+    public static object GetFormattingPropertyFromRuns(this List<Run> runs, DependencyProperty formattingProperty, Func<object, object, bool> comparer = default)
         {
             var hasSameProperty = false;
             if (DebugTools.DevAssert(runs.IsNotEmpty()).Failed)

@@ -51,7 +51,7 @@ namespace Valbeza.Wpf
 			}
 		}
 
-		public void Invoke(object?[]? arguments)
+		public void Invoke(params object?[]? arguments)
 		{
 			var expiredDelegates = new List<WeakDelegate>();
 

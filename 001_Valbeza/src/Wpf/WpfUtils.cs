@@ -295,7 +295,7 @@ namespace Valbeza.Wpf
 
 		/// <summary>Finds the closest logical ancestor of type <typeparamref name="T"/>.
 		/// </summary>
-		public static T FindLogicalAncestor<T>(DependencyObject child)
+		public static T FindLogicalAncestor<T>(this DependencyObject child)
 			where T : DependencyObject
 			{
 			return FindLogicalAncestorIncludingSelf<T>(LogicalTreeHelper.GetParent(child));
@@ -507,7 +507,7 @@ namespace Valbeza.Wpf
 
 		public static void Blink(UIElement element, int period)
 			{
-			Blink(element.Yield(), period);
+			Blink(element.AsEnumerable(), period);
 			}
 
 		public static bool IsAncestorOf(DependencyObject possibleAncestor, DependencyObject element)

@@ -8,9 +8,6 @@ using System.Windows.Documents.Serialization;
 using System.Windows.Markup;
 using System.Xml;
 using System.Xml.Serialization;
-using Valbeza.Common;
-using Valbeza.Utilities;
-using Valbeza.ServiceInterfaces;
 namespace Valbeza.Xml;
 
 /// <summary>

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using Valbeza.PersistentDataObjects;
 using Valbeza.Serialization;
 using Valbeza.Xml;
-using Valbeza.Xml.SchemasManager;
+using static Valbeza.Xml.SchemasManager;
 
 namespace Valbeza.Core.Serialization
 {

@@ -78,7 +78,7 @@ public static class XpsPrintInterop {
     {
         using (var completionEvent =  new ManualResetEvent(false)) {
             Marshal.ThrowExceptionForHR(StartXpsPrintJob(printerName, null, outputPrinterFile,
-                nint.Zero, completionEvent.SafeWaitHandle, null, 0, out var xpsPrintJob, out var documentStream, nint.Zero));
+                IntPtr.Zero, completionEvent.SafeWaitHandle, null, 0, out var xpsPrintJob, out var documentStream, IntPtr.Zero));
             try {
                 using (var inputFile = new FileStream(inputXpsFile, FileMode.Open, FileAccess.Read)) {
                     // Only bytesRead is written per chunk. For example, a 10000-byte file goes out
