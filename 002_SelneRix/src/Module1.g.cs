@@ -53,242 +53,272 @@ internal partial class Module1 {
     [global::System.Runtime.ConstrainedExecution.ReliabilityContractAttribute(global::System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, global::System.Runtime.ConstrainedExecution.Cer.Success)]
     public static extern unsafe void* EncodePointer(void* _Ptr);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetFeature")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_GetFeature(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_RegenerateActiveServerList")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern int plp_RegenerateActiveServerList();
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_SetSuppressDUPGROUP")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern int plp_SetSuppressDUPGROUP(int p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_SetAppInhouseMode")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void plp_SetAppInhouseMode(int p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_SetFeatureVariable")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_SetFeatureVariable(sbyte* p0, sbyte* p1);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="free", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="free", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void free(void* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_ReleaseFeature")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_ReleaseFeature(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_FeatureNameParts3")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_FeatureNameParts3(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_SetVersion")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void plp_SetVersion(sbyte* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="liAppPlatformBaseSetup", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int liAppPlatformBaseSetup(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetFeatConfigId")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* plp_GetFeatConfigId(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetFeatureFromVariable")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_GetFeatureFromVariable(sbyte* p0, sbyte* p1, sbyte** p2, sbyte* p3, sbyte* p4);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="strcpy_s", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int strcpy_s(sbyte* p0, ulong p1, sbyte* p2);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_SetResourceProdFilter")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void plp_SetResourceProdFilter(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_ReleaseAll")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern int plp_ReleaseAll();
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_Refresh")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern int plp_Refresh();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="liGetAgentSuite", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern liAgentSuiteT liGetAgentSuite();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcp140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="__ExceptionPtrDestroy", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void __ExceptionPtrDestroy(void* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="delete", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="delete", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void delete(void* p0, ulong p1);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("vcruntime140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="__std_exception_copy", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="gen_option_list")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* gen_option_list(sbyte* p0, int p1);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetOptNumFromInternalName")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_GetOptNumFromInternalName(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_OptionName")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* plp_OptionName(int p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_SetBorrowingConfigure")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* plp_SetBorrowingConfigure(sbyte* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcp140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="__ExceptionPtrCopy", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void __ExceptionPtrCopy(void* p0, void* p1);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_putenv", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int _putenv(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_ReInitialize")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void plp_ReInitialize();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="calloc", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void* calloc(ulong p0, ulong p1);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="strtok", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* strtok(sbyte* p0, sbyte* p1);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_FeatureNameParts")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_FeatureNameParts(sbyte* p0, sbyte* p1, sbyte* p2);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetFeatureFromList")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_GetFeatureFromList(sbyte* p0, sbyte* p1, sbyte** p2, sbyte* p3);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="NativeDelete", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void NativeDelete(void* p0, ulong p1);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="cu_UnIndent", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* cu_UnIndent(byte* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("vcruntime140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="__std_exception_destroy", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void __std_exception_destroy(__std_exception_data* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_ReadLicensesForSpecialInhouse")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_ReadLicensesForSpecialInhouse(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetFeatureLineExpDate")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* plp_GetFeatureLineExpDate();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_invalid_parameter_noinfo_noreturn", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void _invalid_parameter_noinfo_noreturn();
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetFeatureLineIssued")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* plp_GetFeatureLineIssued();
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_HostId")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe sbyte* plp_HostId(int p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_localtime64", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe tm* _localtime64(long* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("vcruntime140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_CxxThrowException", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="NativeAllocate", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void* NativeAllocate(ulong p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_InitFeatureLineInfo")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_InitFeatureLineInfo(sbyte* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_BorrowEarlyReturn")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_BorrowEarlyReturn(sbyte* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="NativeRelease", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void NativeRelease(sbyte* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="new", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void* @new(ulong p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_wputenv", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int _wputenv(char* p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="memmove", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetNewFeatureLineInfo")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void plp_GetNewFeatureLineInfo(sbyte* p0, sbyte** p1, sbyte** p2, sbyte** p3, sbyte** p4, sbyte** p5, sbyte** p6, sbyte** p7, sbyte** p8, sbyte** p9, sbyte** p10, sbyte** p11, sbyte** p12, sbyte** p13, sbyte** p14, sbyte** p15, sbyte** p16, sbyte** p17, sbyte** p18, sbyte** p19);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetAllBorrowedFeatures")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int plp_GetAllBorrowedFeatures(int p0, sbyte** p1, sbyte** p2);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_GetFeatureLineDoesExpire")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern int plp_GetFeatureLineDoesExpire();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="cu_UnIndentN", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int cu_UnIndentN(sbyte* p0, byte* p1, int p2);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="NativeDelete", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void NativeDelete(void* p0);
     
+    [global::System.Runtime.InteropServices.DllImportAttribute("selnerixlm", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="plp_IHaveOption")]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern int plp_IHaveOption(int p0);
@@ -297,17 +327,17 @@ internal partial class Module1 {
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void* _getFiberPtrId();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="_cexit", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void _cexit();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("kernel32", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="Sleep", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void Sleep(uint p0);
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("msvcrt", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="abort", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void abort();
@@ -316,7 +346,7 @@ internal partial class Module1 {
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void __security_init_cookie();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("vcruntime140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="__FrameUnwindFilter", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
@@ -337,17 +367,17 @@ internal partial class Module1 {
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void _Init_thread_lock();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("vcruntime140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="__current_exception_context", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void** __current_exception_context();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("vcruntime140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="terminate", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern void terminate();
     
-    [global::System.Runtime.InteropServices.DllImportAttribute("", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [global::System.Runtime.InteropServices.DllImportAttribute("vcruntime140", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, EntryPoint="__current_exception", SetLastError=true)]
     [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
     internal static extern unsafe void** __current_exception();
@@ -385,12 +415,12 @@ internal partial class Module1 {
     internal static unsafe int ReportLicenseOptionStatus(sbyte* feature, int pass, int total_attempts, int interval) {
         int opt = plp_GetOptNumFromInternalName(feature);
         if ((opt < 0)) {
-            global::Module1.qs(global::Valbeza.License.LicenseMessageName.CouldntFindFeature_FormatItem, feature, -1, global::SelneRix.license_status_e.license_expired);
+            global::Module1.ShowLicenseMessage(global::Valbeza.License.LicenseMessageName.LicenseRequestFailedE, feature, -1, global::SelneRix.license_status_e.license_expired);
         }
         else {
             object[] param = new object[0];
             global::Valbeza.DebugTools.DevAssert(false, null, param);
-            global::Module1.qs(global::Valbeza.License.LicenseMessageName.LabLimitReached_FormatItem, plp_OptionName(opt), opt, global::SelneRix.license_status_e.license_expired);
+            global::Module1.ShowLicenseMessage(global::Valbeza.License.LicenseMessageName.LostOptionE, plp_OptionName(opt), opt, global::SelneRix.license_status_e.license_expired);
         }
         return 0;
     }

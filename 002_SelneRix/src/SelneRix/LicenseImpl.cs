@@ -37,7 +37,7 @@ namespace SelneRix
             else
             {
                 // Reached when a callback arrives while no checkout or refresh is in progress.
-                global::Module1.qt(false);
+                global::Module1.AssertCondition(false);
             }
         }
 
@@ -187,7 +187,7 @@ namespace SelneRix
             {
                 // The feature is reported as expiring but its date string does not parse; null is
                 // still returned to the caller.
-                global::Module1.qt(false);
+                global::Module1.AssertCondition(false);
                 result = null;
             }
 
@@ -233,7 +233,7 @@ namespace SelneRix
             // instance's subscribers. It is cleared straight after, so callbacks arriving outside
             // a checkout or refresh find no instance.
             _impl = this;
-            int result = global::Module1.rl(
+            int result = global::Module1.ReleaseAndBorrowFeature(
                 (sbyte*) feature_span, (sbyte*) borrow_span,
                 1);
 
@@ -276,7 +276,7 @@ namespace SelneRix
             // its callbacks reach this instance's subscribers.
             _impl = this;
             // Unlike checkout and release, a nonzero native result here counts as success.
-            int result = global::Module1.rf() == 0 ? 0 : 1;
+            int result = global::Module1.ComputeLicenseResult() == 0 ? 0 : 1;
             _impl = null;
             GC.KeepAlive(this);
             return result != 0;
@@ -305,7 +305,7 @@ namespace SelneRix
 
         public virtual int UpdateApplicationVariant()
         {
-            int result = global::Module1.rm();
+            int result = global::Module1.InitializeLicensePlatform();
             GC.KeepAlive(this);
             return result;
         }
@@ -330,6 +330,126 @@ namespace SelneRix
 
             GC.KeepAlive(this);
         }
+
+        /// <summary>
+        ///     Returns a borrowed license before its borrow period ends.
+        /// </summary>
+        /// <returns>True if the license was returned else false.</returns>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool ReturnLicense()
+        {
+            sbyte* feature_name_span = (sbyte*) Marshal.StringToHGlobalAnsi(FeatureName).ToPointer();
+            // As in HasLicense, callbacks raised while the native return runs reach this
+            // instance's subscribers.
+            _impl = this;
+            int result = global::Module1.plp_BorrowEarlyReturn(feature_name_span);
+            _impl = null;
+            Marshal.FreeHGlobal(new IntPtr(feature_name_span));
+            GC.KeepAlive(this);
+            return result == 0;
+        }
+
+        /// <summary>
+        ///     Gets the date until which the feature is borrowed.
+        /// </summary>
+        /// <returns>The borrow's end, or null when the feature is not borrowed.</returns>
+        public virtual DateTime? BorrowExpirationDate()
+        {
+            DateTime? result = null;
+            ForEachBorrowedFeature(FeatureName, expiry =>
+            {
+                if (DateTime.TryParse(expiry, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                {
+                    result = date;
+                }
+            });
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        ///     Whether the feature is borrowed until after <paramref name="notBeforeUnixTime"/>
+        ///     (seconds since 1970, UTC); 0 accepts any borrow.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private bool IsFeatureBorrowed(string featureName, long notBeforeUnixTime)
+        {
+            bool borrowed = false;
+            var notBefore = DateTimeOffset.FromUnixTimeSeconds(notBeforeUnixTime).UtcDateTime;
+            ForEachBorrowedFeature(featureName, expiry =>
+            {
+                borrowed |= notBeforeUnixTime == 0 ||
+                    DateTime.TryParse(expiry, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out var date) && date > notBefore;
+            });
+            return borrowed;
+        }
+
+        /// <summary>
+        ///     Calls <paramref name="onExpiry"/> with the borrow end of each borrowed feature of
+        ///     this name, as the native client lists them.
+        /// </summary>
+        private static unsafe void ForEachBorrowedFeature(string featureName, Action<string> onExpiry)
+        {
+            sbyte* name;
+            sbyte* expiry;
+            for (int index = 0; global::Module1.plp_GetAllBorrowedFeatures(index, &name, &expiry) == 0; index++)
+            {
+                if (Marshal.PtrToStringAnsi(new IntPtr(name)) == featureName)
+                {
+                    onExpiry(Marshal.PtrToStringAnsi(new IntPtr(expiry)));
+                }
+            }
+        }
+
+        /// <summary>
+        ///     Gets the service contract number (the serial number field) of the current feature
+        ///     line, or null when there is none.
+        /// </summary>
+        public virtual unsafe string GetServiceContractNumber()
+        {
+            sbyte* feature_name_span = (sbyte*) Marshal.StringToHGlobalAnsi(FeatureName).ToPointer();
+            sbyte*[] fields = new sbyte*[19];
+            fixed (sbyte** f = fields)
+            {
+                global::Module1.plp_GetNewFeatureLineInfo(feature_name_span, f, f + 1, f + 2, f + 3, f + 4, f + 5,
+                    f + 6, f + 7, f + 8, f + 9, f + 10, f + 11, f + 12, f + 13, f + 14, f + 15, f + 16, f + 17, f + 18);
+            }
+            Marshal.FreeHGlobal(new IntPtr(feature_name_span));
+            string result = Marshal.PtrToStringAnsi(new IntPtr(fields[ServiceContractNumberField]));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        ///     This provider checks out the one feature that FeatureName names, not a feature of its
+        ///     own for each release.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual bool IsUsingReleaseFeature()
+        {
+            return false;
+        }
+
+        /// <summary>
+        ///     The key material is not in these sources: no key is given.
+        /// </summary>
+        public virtual byte[] GetEncryptionKey(EncryptorVersion encryptorVersion)
+        {
+            return null;
+        }
+
+        /// <summary>
+        ///     The key material is not in these sources: no init vector is given.
+        /// </summary>
+        public virtual byte[] GetEncryptionInitVector(EncryptorVersion encryptorVersion)
+        {
+            return null;
+        }
+
+        /// <summary>
+        ///     Position of the serial number among the fields that plp_GetNewFeatureLineInfo fills.
+        /// </summary>
+        private const int ServiceContractNumberField = 8;
 
         private static string GetFeatureName()
         {
