@@ -438,7 +438,7 @@ namespace Valbeza
                return;
             }
 
-            var targetFileInUserAppData = $@"{requiredConfigDirectory.FullName}\{UserConfigFileName}";
+            var targetFileInUserAppData = Path.Combine(requiredConfigDirectory.FullName, UserConfigFileName);
 
             if (!requiredConfigDirectory.Exists)
             {
