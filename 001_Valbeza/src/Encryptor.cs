@@ -16,32 +16,33 @@ namespace Valbeza
   public class Encryptor : IEncryptor, IService
   {
     #region Readonly fields
-    readonly ICryptoTransform? _cryptoTransformer;
-    SortedDictionary<Version, ICryptoTransform>? _legacyDecryptorsDictionary;
+    // The algorithms, not their transforms, are kept: a transform may not be reusable (under Mono
+    // AES reports CanReuseTransform false), so each call creates its own.
+    readonly SymmetricAlgorithm? _cryptoAlgorithm;
+    SortedDictionary<Version, SymmetricAlgorithm>? _legacyDecryptorsDictionary;
     #endregion Readonly fields
 
     #region Constructor
 
     public Encryptor(ILicenseManager licenseManager)
     {
-      AesCryptoServiceProvider serviceProvider = new();
-      _cryptoTransformer = serviceProvider.CreateEncryptor(
-        licenseManager.GetEncryptionKey(EncryptorVersion.Current),
-        licenseManager.GetEncryptionInitVector(EncryptorVersion.Current));
+      _cryptoAlgorithm = new AesCryptoServiceProvider
+      {
+        Key = licenseManager.GetEncryptionKey(EncryptorVersion.Current),
+        IV = licenseManager.GetEncryptionInitVector(EncryptorVersion.Current)
+      };
 
-      DebugTools.DevAssert(_cryptoTransformer.CanReuseTransform);
-
-      _legacyDecryptorsDictionary = new SortedDictionary<Version, ICryptoTransform>
+      _legacyDecryptorsDictionary = new SortedDictionary<Version, SymmetricAlgorithm>
       {
         {
           new Version(11, 0, 0, 0),
-          new TripleDESCryptoServiceProvider().CreateDecryptor(
-          licenseManager.GetEncryptionKey(EncryptorVersion.PrePrime11),
-          licenseManager.GetEncryptionInitVector(EncryptorVersion.PrePrime11))
+          new TripleDESCryptoServiceProvider
+          {
+            Key = licenseManager.GetEncryptionKey(EncryptorVersion.PrePrime11),
+            IV = licenseManager.GetEncryptionInitVector(EncryptorVersion.PrePrime11)
+          }
         }
       };
-
-      DebugTools.DevAssert(_legacyDecryptorsDictionary.First().Value.CanReuseTransform);
     }
 
     #endregion Constructor
@@ -55,7 +56,8 @@ namespace Valbeza
     /// </summary>
     public byte[]? Encrypt(string data)
     {
-      return Encrypt(_cryptoTransformer!, data);
+      using ICryptoTransform encryptor = _cryptoAlgorithm!.CreateEncryptor();
+      return Encrypt(encryptor, data);
     }
 
 
@@ -86,7 +88,9 @@ namespace Valbeza
 
     public bool MatchesEncrypted(byte[] encryptedData, string data)
     {
-      return encryptedData.SequenceEqual(Encrypt(data)!);
+      // An empty password has no encrypted form: it matches only empty data.
+      byte[]? encrypted = Encrypt(data);
+      return encrypted == null ? encryptedData.IsNullOrEmpty() : encryptedData != null && encryptedData.SequenceEqual(encrypted);
     }
 
     public bool ShouldUpdateEncryption(Version formatVersion)
@@ -97,7 +101,7 @@ namespace Valbeza
 
     public byte[] UpdateEncryption(byte[] encryptedData, Version formatVersion)
     {
-      ICryptoTransform? decryptor = GetDecryptorForVersion(formatVersion);
+      using ICryptoTransform? decryptor = GetDecryptorForVersion(formatVersion);
 
       return decryptor == null ? encryptedData : (byte[])Encrypt(Decrypt(decryptor, encryptedData)!)!;
     }
@@ -105,7 +109,7 @@ namespace Valbeza
     private ICryptoTransform? GetDecryptorForVersion(Version formatVersion)
     {
       return _legacyDecryptorsDictionary?.FirstOrDefault
-        (el => formatVersion.CompareTo(el.Key) <= 0).Value;
+        (el => formatVersion.CompareTo(el.Key) <= 0).Value?.CreateDecryptor();
     }
     #endregion
   }

@@ -38,7 +38,7 @@ namespace Valbeza
             // The persisted password is already encrypted and is copied as is. Unlike the first
             // constructor, the level is not checked here.
             _EncryptedPassowrd  =  persistentData.Password;
-            _timestamp          =  persistentData.Timestamp;
+            _timestamp          =  persistentData.TimestampWrapper;
             ShowTimestamp       = persistentData.ShowTimestamp;
             _protectionLevel    = persistentData.ProtectionLevelWrapper;
         }

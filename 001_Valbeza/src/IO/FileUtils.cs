@@ -275,8 +275,9 @@ namespace Valbeza.IO
       string result = Path.Combine(Path.Combine(appDataPathBase, assemblyCompany), assemblyProduct);
       if (useAssemblyVersionInConfigPath)
       {
-        // Folder name must only contain characters valid for a file name
-        string assemblyVersion = ((AssemblyVersionAttribute)Attribute.GetCustomAttribute(assembly, typeof(AssemblyVersionAttribute))).Version;
+        // Folder name must only contain characters valid for a file name. The compiler keeps the
+        // assembly version in the assembly's name, not as an AssemblyVersionAttribute.
+        string assemblyVersion = assembly.GetName().Version.ToString();
         result = Path.Combine(result, assemblyVersion);
       }
       return result;

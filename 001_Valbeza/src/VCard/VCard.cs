@@ -280,7 +280,8 @@ namespace Valbeza.VCard
 
                 if (vCardStringLines[i].Contains("ENCODING=QUOTED-PRINTABLE")
                     && vCardStringLines[i].EndsWith("=")
-                    && (i + 1) < vCardStringLines.Length)
+                    && (i + 1) < vCardStringLines.Length
+                    && vCardStringLines[i + 1] != null)
                 {
                     // A trailing '=' marks a quoted-printable soft break: it is dropped and the
                     // next line is appended. For example, "X;ENCODING=QUOTED-PRINTABLE:ab=" plus
@@ -288,18 +289,19 @@ namespace Valbeza.VCard
                     vCardStringLines[i] = vCardStringLines[i].Substring(0, vCardStringLines[i].Length - 1) + vCardStringLines[i + 1];
 
                     // Shifts the following lines up one slot to close the gap left by the merged
-                    // line.
+                    // line, and empties the last slot, whose line has moved up.
                     for (int j = i + 1; j < vCardStringLines.Length - 1; j++)
                     {
                         vCardStringLines[j] = vCardStringLines[j + 1];
                     }
+                    vCardStringLines[vCardStringLines.Length - 1] = null;
                     // Re-examines the joined line, since a value can span more than two physical
                     // lines.
                     i--;
                 }
             }
 
-            return vCardStringLines;
+            return vCardStringLines.TakeWhile(line => line != null);
         }
     }
 }
