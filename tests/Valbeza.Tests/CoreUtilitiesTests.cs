@@ -49,14 +49,14 @@ namespace Valbeza.Tests
         }
 
         [Fact]
-        public void CardEndingInABase64PhotoAfterASoftBreakEnds()
+        public async Task CardEndingInABase64PhotoAfterASoftBreakEnds()
         {
             // The soft break joins the photo to the note; the joined value ends in a bare '=' and
             // is refused, as a bad payload is.
             var parse = Task.Run(() => new VCard.VCard(
                 "BEGIN:VCARD\r\nNOTE;ENCODING=QUOTED-PRINTABLE:a=\r\nPHOTO;ENCODING=BASE64:AQI="));
 
-            Assert.Equal(0, Task.WaitAny(new Task[] { parse }, TimeSpan.FromSeconds(10)));
+            Assert.Same(parse, await Task.WhenAny(parse, Task.Delay(TimeSpan.FromSeconds(10))));
             Assert.True(parse.IsFaulted);
         }
 
