@@ -361,11 +361,11 @@ namespace Valbeza.IO
       }
       else
       {
-        // A cached id missing on this source part is recreated with the same id, always as an
-        // image relationship.
+        // A cached id missing on this source part is recreated with the same id and the given
+        // relationship type.
         if (!sourcePackagePart.RelationshipExists(referencingId))
         {
-          sourcePackagePart.CreateRelationship(existingPartRelationshipIdAndUri.Second, TargetMode.Internal, PackageOperationsProvider.ImageRelationshipUri,
+          sourcePackagePart.CreateRelationship(existingPartRelationshipIdAndUri.Second, TargetMode.Internal, partRelationshipUri,
             referencingId);
         }
       }

@@ -36,14 +36,15 @@ public static class SchemasManager
 				{
 					// The resolver lets includes and imports in the schema resolve through the
 					// same source as the schema itself.
-					_schemaSet = new XmlSchemaSet
+					var schemaSet = new XmlSchemaSet
 					{
 						XmlResolver = Valbeza.Serialization.SpiritResolver.Instance
 					};
-					_schemaSet.Add(Schema);
+					schemaSet.Add(Schema);
 					// Compiled once and cached; a compile failure is thrown on each access because
 					// nothing is stored.
-					_schemaSet.Compile();
+					schemaSet.Compile();
+					_schemaSet = schemaSet;
 				}
 				return _schemaSet;
 			}

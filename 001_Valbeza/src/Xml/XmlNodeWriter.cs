@@ -78,6 +78,11 @@ public class XmlNodeWriter : XmlWriter
 
     public override void WriteStartAttribute(string prefix, string localName, string ns)
     {
+        // A namespace declaration belongs to the xmlns namespace, so that LookupPrefix finds it.
+        if (prefix == XmlWorksheetData.xmlns || (string.IsNullOrEmpty(prefix) && localName == XmlWorksheetData.xmlns))
+        {
+            ns = XmlWorksheetData.aliasPrefix;
+        }
         // While an attribute is open, _currentNode is the attribute, so WriteString appends text
         // to its value.
         _currentNode = _currentNode.Attributes.Append(_xmlDocument.CreateAttribute(prefix, localName, ns));
@@ -161,8 +166,18 @@ public class XmlNodeWriter : XmlWriter
     {
     }
 
+    /// <summary>
+    /// The prefix that the declarations in scope of the current element give the namespace, or
+    /// null when none does.
+    /// </summary>
     public override string LookupPrefix(string ns)
     {
-        return ns;
+        var element = _currentNode is XmlAttribute attribute ? attribute.OwnerElement : _currentNode as XmlElement;
+        if (element == null)
+        {
+            return null;
+        }
+        var prefix = element.GetPrefixOfNamespace(ns);
+        return prefix.Length > 0 || element.GetNamespaceOfPrefix(string.Empty) == ns ? prefix : null;
     }
 }
