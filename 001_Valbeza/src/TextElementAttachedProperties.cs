@@ -226,7 +226,7 @@ namespace Valbeza
 						parentProp.SetValue(Paragraph.TextIndentProperty, textStyle.TextIndent);
 					}
 				}
-				else if (textStyle.IsDeletedProperty(Block.TextAlignmentProperty.Name, parentProp.GetValue(Paragraph.TextIndentProperty)))
+				else if (textStyle.IsDeletedProperty(Paragraph.TextIndentProperty.Name, parentProp.GetValue(Paragraph.TextIndentProperty)))
 				{
 					parentProp.SetValue(Paragraph.TextIndentProperty, 0.0);
 				}

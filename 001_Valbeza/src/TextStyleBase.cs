@@ -24,7 +24,7 @@ namespace Valbeza
         protected TextEffectCollection _textEffectCollection;
         [CanBeNull]
         protected TextDecorationCollection _textDecorationCollection;
-        protected BaselineAlignment _baselineAlignment;
+        protected BaselineAlignment? _baselineAlignment;
         protected TextAlignment? _textAlignment;
         protected TextMarkerStyle? _markerStyle;
         protected double? _fontSize;
@@ -437,7 +437,7 @@ namespace Valbeza
             switch (propertyName)
             {
                 case "BaselineAlignment":
-                    _baselineAlignment = (BaselineAlignment)value;
+                    _baselineAlignment = (BaselineAlignment?)value;
                     break;
                 case "Background":
                     _background = (Brush)value;
@@ -460,7 +460,7 @@ namespace Valbeza
                 case "TextAlignment":
                     _textAlignment = (TextAlignment?)value;
                     break;
-                case "TextEffectCollection":
+                case "TextEffects":
                     _textEffectCollection = (TextEffectCollection)value;
                     break;
                 case "TextDecorations":

@@ -156,8 +156,9 @@ namespace Valbeza.Serialization
                         // Searching from one past the previous match moves forward through the
                         // tags in document order, in step with the run enumeration.
                         runElementPosition = xamlText.IndexOf(classSearchPattern, runElementPosition + 1, StringComparison.Ordinal);
-                        //remove white spaces before current run element
-                        while (xamlText.Substring(runElementPosition, "<Run> </Run>".Length) == "<Run> </Run>" && run.Text != " ")
+                        //remove white spaces before current run element; a run whose tag is not
+                        //found (-1) is left to the check below
+                        while (runElementPosition > -1 && string.CompareOrdinal(xamlText, runElementPosition, "<Run> </Run>", 0, "<Run> </Run>".Length) == 0 && run.Text != " ")
                         {
                             runElementPosition = xamlText.IndexOf(classSearchPattern, runElementPosition + 1, StringComparison.Ordinal);
                         }

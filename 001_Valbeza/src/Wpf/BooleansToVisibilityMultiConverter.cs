@@ -13,8 +13,8 @@ namespace Valbeza.Wpf
 
     public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
     {
-      // Fewer than two values is treated as if neither flag were set.
-      if (values != null && values.Length < 2)
+      // No values, or fewer than two, is treated as if neither flag were set.
+      if (values == null || values.Length < 2)
       {
         return Collapse ? Visibility.Collapsed : Visibility.Hidden;
       }

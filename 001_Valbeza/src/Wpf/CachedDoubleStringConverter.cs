@@ -27,7 +27,7 @@ namespace Valbeza.Wpf
 
       if (doubleValue == 0)
       {
-        return 0;
+        return "0";
       }
 
       // Values within 0.0001 of zero use a fixed pattern of up to 15 decimals, so 0.00005 shows as

@@ -85,8 +85,8 @@ namespace Valbeza.Wpf
             EnumFunctionalityKey funcKey = EnumFunctionalityKey.GlobalCategory;
 
             // Any stops at the first dictionary holding the parameter, so earlier dictionaries
-            // take precedence over later ones.
-            if (!ParameterToFunctionalityKeyDictionaryList.Any(dict => dict.TryGetValue(parameter, out funcKey)))
+            // take precedence over later ones. A null parameter, as key bindings pass, is in none.
+            if (parameter == null || !ParameterToFunctionalityKeyDictionaryList.Any(dict => dict.TryGetValue(parameter, out funcKey)))
             {
                 // A failed TryGetValue writes the enum default into funcKey, so GlobalCategory is
                 // restored before returning.

@@ -127,7 +127,7 @@ namespace Valbeza.Wpf
                 oldCharCountAtParagraph = nextPointer == null ? charsOffset : charsOffset + new TextRange(pointer, nextPointer).Text.Length;
             }
 
-            if (!(DebugTools.DevAssert(new TextRange(startPointer, pointer).Text.Length == skipNChars).Passed)) // [DEV] Double check position.
+            if (!(DebugTools.DevAssert(new TextRange(startPointer, pointer).Text.Length == skipNCharsAbs).Passed)) // [DEV] Double check position.
             {
                 return null;
             }

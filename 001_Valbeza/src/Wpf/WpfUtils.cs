@@ -895,7 +895,7 @@ namespace Valbeza.Wpf
 					descendantsList.Add(child);
 
 				if ((child == null) || recurseAllLevels)
-					GetDescendantsOfType<T>(curChild, descendantsList);
+					GetDescendantsOfType<T>(curChild, descendantsList, recurseAllLevels);
 				}
 			}
 

@@ -72,7 +72,7 @@ public class PrintJob
         } catch (Exception e) {
             writeException = e;
         } finally {
-            JobFinalize(docWriter, new WritingCompletedEventArgs(true, null, writeException));
+            JobFinalize(docWriter, new WritingCompletedEventArgs(false, null, writeException));
         }
         if (writeException != null)
             DebugTools.FailAssertion(writeException);
@@ -92,7 +92,7 @@ public class PrintJob
             // This finalizes only if a completion handler hasn't already cleared the writer, so
             // the job is never finalized twice.
             if (_docWriter != null)
-                JobFinalize(docWriter, new WritingCompletedEventArgs(true, null, e));
+                JobFinalize(docWriter, new WritingCompletedEventArgs(false, null, e));
             DebugTools.FailAssertion(e);
         }
     }
