@@ -6,6 +6,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
+using Valbeza.PersistentData;
 using Valbeza.PersistentDataObjects;
 using Valbeza.IO;
 using Valbeza.Serialization;
@@ -21,6 +22,54 @@ namespace Valbeza.Tests
     public class PersistenceTests
     {
         private const string Ws = "http://schemas.selnozo.com/worksheet50";
+
+        /// <summary>
+        /// A region whose item may only be math, as the region classes declare theirs; the real
+        /// ones also allow text, whose class does not load under Mono.
+        /// </summary>
+        public class MathOnlyRegion : regionInWhiteboardBase
+        {
+            [XmlElement("math", typeof(mathType), Order = 0)]
+            public override object Item { get; set; }
+
+            [XmlArray("mc14-conversion-loss-annotations", Order = 1)]
+            [XmlArrayItem("annotation", IsNullable = false)]
+            public override string[] mc14conversionlossannotations { get; set; }
+        }
+
+        public class MathOnlyRegions
+        {
+            [XmlArray(Order = 0)]
+            [XmlArrayItem("region", IsNullable = false)]
+            public MathOnlyRegion[] regions { get; set; }
+        }
+
+        [Fact]
+        public void RegionsAreReadAndWrittenBackWithTheirOpaqueContent()
+        {
+            var source = new XmlDocument();
+            source.LoadXml(
+                "<worksheet xmlns=\"" + Ws + "\"><regions>" +
+                "<region region-id=\"1\" top=\"10\" left=\"20\" tag=\"t\" show-border=\"true\">" +
+                "<math resultRef=\"3\"><ml:define xmlns:ml=\"http://schemas.selnozo.com/math50\">x<ml:id>x</ml:id></ml:define></math>" +
+                "<mc14-conversion-loss-annotations><annotation>Area</annotation></mc14-conversion-loss-annotations>" +
+                "</region></regions></worksheet>");
+            var serializer = worksheetRegionType.CreateDefaultSerializer(typeof(MathOnlyRegions), "worksheet");
+
+            var read = (MathOnlyRegions)serializer.Deserialize(new XmlNodeReader(source.DocumentElement));
+            var region = read.regions.Single();
+            Assert.Equal(new System.Windows.Point(20, 10), region.Location);
+            Assert.True(region.mc14conversionloss);
+            var written = new XmlDocument();
+            using (var writer = new XmlNodeWriter(written))
+                serializer.Serialize(writer, read);
+
+            var before = (XmlElement)source.GetElementsByTagName("region")[0];
+            var after = (XmlElement)written.GetElementsByTagName("region")[0];
+            Assert.Equal(before.InnerXml, after.InnerXml);
+            Assert.Equal(before.Attributes.Cast<XmlAttribute>().Select(a => a.Name + "=" + a.Value).OrderBy(a => a),
+                after.Attributes.Cast<XmlAttribute>().Select(a => a.Name + "=" + a.Value).OrderBy(a => a));
+        }
 
         private static XmlDocument Validated(string xml, SchemasManager.SchemaData schema)
         {

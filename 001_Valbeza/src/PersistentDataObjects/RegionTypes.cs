@@ -234,7 +234,7 @@ namespace Valbeza.PersistentDataObjects
 		public XmlAttribute[] AnyAttr { get; set; }
 
 		[XmlAnyElement]
-		[XmlText(typeof(string))]
+		[XmlText]
 		public XmlNode[] Any { get; set; }
 	}
 
