@@ -121,6 +121,11 @@ namespace Valbeza.Tests
             Assert.Equal(Path.Combine("..", "..", "da", "s3", "f.x"), FileUtils.EvaluateRelativePath(main, file, true));
             Assert.Equal("f.x", FileUtils.EvaluateRelativePath(main, "f.x", true));
 
+            var copy = Path.GetTempFileName();
+            EmbeddedResourceCopier.Copy(typeof(FileUtils).Assembly, "Valbeza.Core.AppVersion.json", copy);
+            Assert.Contains("CurrentFormatVersion", File.ReadAllText(copy));
+            File.Delete(copy);
+
             var version = typeof(FileUtils).Assembly.GetName().Version.ToString();
             Assert.Equal(version, Path.GetFileName(FileUtils.GetLocalConfigFolderPath(true)));
             Assert.Equal(Path.GetDirectoryName(FileUtils.GetLocalConfigFolderPath(true)), FileUtils.GetLocalConfigFolderPath());
