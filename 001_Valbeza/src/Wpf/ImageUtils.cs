@@ -65,7 +65,7 @@ namespace Valbeza.Wpf
 		public static Uri CopyImageToTempBitmap(Uri imageUri)
 		{
 			var decoder = BitmapDecoder.Create(imageUri, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
-			var tempPath = Path.ChangeExtension(Path.GetTempFileName(), ".bmp");
+			var tempPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
 			using (var stream = new FileStream(tempPath, FileMode.Create))
 			{
 				var encoder = new BmpBitmapEncoder();

@@ -47,7 +47,8 @@ namespace Valbeza.Wpf
 
         /// <summary>
         /// Removes the empty runs and spans inside the inline, then the inline itself when nothing
-        /// is left in it. Returns the inline, or null when it was removed.
+        /// is left in it and it stands in a span or paragraph. Returns the inline, or null when it
+        /// was removed.
         /// </summary>
         public static Inline? RecursiveRemoveEmptyInlinesIncludingSelf(this Inline inline)
         {
@@ -65,8 +66,12 @@ namespace Valbeza.Wpf
                 return inline;
             }
 
-            (inline.Parent as Span)?.Inlines.Remove(inline);
-            (inline.Parent as Paragraph)?.Inlines.Remove(inline);
+            var siblings = (inline.Parent as Span)?.Inlines ?? (inline.Parent as Paragraph)?.Inlines;
+            if (siblings == null)
+            {
+                return inline;
+            }
+            siblings.Remove(inline);
             return null;
         }
 
