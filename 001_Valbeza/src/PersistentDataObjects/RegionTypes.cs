@@ -32,11 +32,9 @@ namespace Valbeza.PersistentDataObjects
 	/// the type allows.
 	/// </summary>
 	[Serializable]
-	[XmlType(Namespace = Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public abstract class regionBase : IRegionType
 	{
-		public const string Worksheet50Namespace = "http://schemas.selnozo.com/worksheet50";
-
 		[XmlIgnore]
 		public abstract object Item { get; set; }
 
@@ -99,7 +97,7 @@ namespace Valbeza.PersistentDataObjects
 		/// True when the conversion from the older format lost something, as its annotations say.
 		/// </summary>
 		[XmlIgnore]
-		public bool mc14conversionloss => mc14conversionlossannotations != null && mc14conversionlossannotations.Length > 0;
+		public bool mc14conversionloss => mc14conversionlossannotations.IsNotEmpty();
 
 		[XmlIgnore]
 		public bool ConvertedFromMC14 => convertedfromSpecified && convertedfrom == applicationVersionType.Mathcad14;
@@ -128,7 +126,7 @@ namespace Valbeza.PersistentDataObjects
 	/// A region placed on the page (or in a header, footer or area) at a top and left position.
 	/// </summary>
 	[Serializable]
-	[XmlType(Namespace = Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public abstract class regionInWhiteboardBase : regionBase, IRegionInWhiteboardType
 	{
 		[XmlAttribute("top")]
@@ -153,7 +151,7 @@ namespace Valbeza.PersistentDataObjects
 	/// A region embedded in a text region at a caret position.
 	/// </summary>
 	[Serializable]
-	[XmlType(Namespace = Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public abstract class regionInTextBase : regionBase, IRegionInTextType
 	{
 		[XmlAttribute("text-caret-position")]
@@ -164,7 +162,7 @@ namespace Valbeza.PersistentDataObjects
 	/// A region of the worksheet, of an area and of a protected part.
 	/// </summary>
 	[Serializable]
-	[XmlType(Namespace = Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public class worksheetRegionType : regionInWhiteboardBase
 	{
 		private object itemField;
@@ -215,10 +213,10 @@ namespace Valbeza.PersistentDataObjects
 
 		private static XmlSerializer CreateSerializer(Type type, string rootNodeName, XmlAttributeOverrides overrides)
 		{
-			var root = new XmlRootAttribute(rootNodeName) { Namespace = Worksheet50Namespace };
+			var root = new XmlRootAttribute(rootNodeName) { Namespace = XmlWorksheetData.worksheet50 };
 			using (new XmlSerializerCreationWrapper())
 			{
-				return new XmlSerializer(type, overrides, Type.EmptyTypes, root, Worksheet50Namespace);
+				return new XmlSerializer(type, overrides, Type.EmptyTypes, root, XmlWorksheetData.worksheet50);
 			}
 		}
 	}
@@ -245,19 +243,19 @@ namespace Valbeza.PersistentDataObjects
 	}
 
 	[Serializable]
-	[XmlType(Namespace = regionBase.Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public class pictureType : opaqueXmlType
 	{
 	}
 
 	[Serializable]
-	[XmlType(Namespace = regionBase.Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public class plotType : opaqueXmlType
 	{
 	}
 
 	[Serializable]
-	[XmlType(Namespace = regionBase.Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public class includeWorksheetType : opaqueXmlType
 	{
 	}
@@ -291,13 +289,13 @@ namespace Valbeza.PersistentDataObjects
 namespace Valbeza.PersistentData
 {
 	[Serializable]
-	[XmlType(Namespace = regionBase.Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public class oleObjectRegionType : opaqueXmlType
 	{
 	}
 
 	[Serializable]
-	[XmlType(Namespace = regionBase.Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public class excelContainerType : opaqueXmlType
 	{
 	}
@@ -316,7 +314,7 @@ namespace Valbeza.PersistentData
 	/// The viewport size that every OLE container stores, in device-independent units.
 	/// </summary>
 	[Serializable]
-	[XmlType(Namespace = regionBase.Worksheet50Namespace)]
+	[XmlType(Namespace = XmlWorksheetData.worksheet50)]
 	public abstract class oleBaseContainerType
 	{
 		[XmlAttribute(xmlWorksheetNodeNames.AttDisplayWidth)]
