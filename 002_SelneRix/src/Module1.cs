@@ -8,7 +8,7 @@ internal partial class Module1
     /// <summary>
     /// How many features are held.
     /// </summary>
-    internal static int fv;
+    internal static int fv => HeldFeatures.Count;
 
     /// <summary>
     /// Nonzero while fast refresh is on: the next checkout keeps what is held, re-checks quietly
@@ -32,7 +32,6 @@ internal partial class Module1
             {
                 HeldFeatures.Add(feature);
             }
-            fv = HeldFeatures.Count;
         }
         else if (quiet == 0)
         {
@@ -81,7 +80,6 @@ internal partial class Module1
             Marshal.FreeHGlobal(name);
         }
         HeldFeatures.RemoveAt(index);
-        fv = HeldFeatures.Count;
     }
 
     /// <summary>
