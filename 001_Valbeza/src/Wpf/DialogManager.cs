@@ -11,24 +11,24 @@ namespace Valbeza.Wpf
     {
         public DialogResult ShowDialog(System.Windows.Forms.FileDialog commonDialog)
         {
-            IsDialogOpen = true;
-            try
-            {
-                return commonDialog.ShowDialog();
-            }
-            finally
-            {
-                IsDialogOpen = false;
-            }
+            return ShowWhileOpen(commonDialog.ShowDialog);
         }
 
         public bool? ShowDialog(Microsoft.Win32.FileDialog commonDialog)
         {
+            // The nullable result from the WPF dialog is passed back unchanged.
+            return ShowWhileOpen(commonDialog.ShowDialog);
+        }
+
+        /// <summary>
+        /// IsDialogOpen is true while the dialog shows.
+        /// </summary>
+        private T ShowWhileOpen<T>(Func<T> showDialog)
+        {
             IsDialogOpen = true;
             try
             {
-                // The nullable result from the WPF dialog is passed back unchanged.
-                return commonDialog.ShowDialog();
+                return showDialog();
             }
             finally
             {
