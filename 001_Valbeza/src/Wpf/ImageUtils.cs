@@ -29,9 +29,7 @@ namespace Valbeza.Wpf
 
 		public static void EncodePngImage(BitmapSource image, Stream stream)
 		{
-			var encoder = new PngBitmapEncoder();
-			encoder.Frames.Add(BitmapFrame.Create(image));
-			encoder.Save(stream);
+			Encode(new PngBitmapEncoder(), image, stream);
 		}
 
 		/// <summary>
@@ -53,9 +51,7 @@ namespace Valbeza.Wpf
 				}
 			}
 
-			var encoder = CreateEncoder(imageExtension);
-			encoder.Frames.Add(BitmapFrame.Create(image));
-			encoder.Save(targetStream);
+			Encode(CreateEncoder(imageExtension), image, targetStream);
 		}
 
 		/// <summary>
@@ -68,11 +64,15 @@ namespace Valbeza.Wpf
 			var tempPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
 			using (var stream = new FileStream(tempPath, FileMode.Create))
 			{
-				var encoder = new BmpBitmapEncoder();
-				encoder.Frames.Add(decoder.Frames[0]);
-				encoder.Save(stream);
+				Encode(new BmpBitmapEncoder(), decoder.Frames[0], stream);
 			}
 			return new Uri(tempPath, UriKind.Absolute);
+		}
+
+		private static void Encode(BitmapEncoder encoder, BitmapSource image, Stream stream)
+		{
+			encoder.Frames.Add(BitmapFrame.Create(image));
+			encoder.Save(stream);
 		}
 
 		private static BitmapEncoder CreateEncoder(string imageExtension)
