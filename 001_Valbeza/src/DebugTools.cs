@@ -29,7 +29,7 @@ namespace Valbeza
 
 		public static AssertionResult AssertNotNull(object value)
 		{
-			return DevAssert(value != null, "Unexpected null value");
+			return AssertNotNull(value, null);
 		}
 
 		public static AssertionResult AssertNotNull(object value, string format, params object[] args)
