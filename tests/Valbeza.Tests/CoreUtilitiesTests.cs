@@ -132,6 +132,23 @@ namespace Valbeza.Tests
         }
 
         [Fact]
+        public void NextNumberedFileNameWithTheNumberLast()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            foreach (var name in new[] { "a.txt", "a.txt.1", "a.txt.3" })
+                File.WriteAllText(Path.Combine(dir, name), "");
+            try
+            {
+                Assert.Equal(Path.Combine(dir, "a.txt.4"), FileUtils.GetNextNumberedFileName(dir, "a.txt", true));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void RelativeUrlsAreResolvedAgainstABaseFolder()
         {
             Assert.True(UrlUtils.TryCreateAbsoluteUri("file:///base/folder", "sub/file.txt", out var uri));

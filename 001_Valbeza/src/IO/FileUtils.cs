@@ -41,7 +41,7 @@ namespace Valbeza.IO
       // With the number as last extension the whole name is the stem, so "a.txt" searches
       // "a.txt*"; otherwise it searches "a*.txt".
       string extension = numberIsLastExtension ? string.Empty : fileProvider.GetExtension(baseFileName);
-      string searchPattern = baseFileName.Remove(baseFileName.Length - extension.Length) + "*" + extension;
+      string searchPattern = baseFileName.Substring(0, baseFileName.Length - extension.Length) + "*" + extension;
       try
       {
         foreach (string filePath in fileProvider.GetFiles(folder, searchPattern))
@@ -119,7 +119,7 @@ namespace Valbeza.IO
       string extension = numberIsLastExtension ? string.Empty : fileProvider.GetExtension(baseFileName);
     string strNumberedExt = "." + number.ToString() + extension;
       // E.g. "a.txt" with 2 gives "a.2.txt" when the number is not last, and "a.txt.2" when it is.
-      return baseFileName.Remove(baseFileName.Length - extension.Length) + strNumberedExt;
+      return baseFileName.Substring(0, baseFileName.Length - extension.Length) + strNumberedExt;
     }
 
     /// <summary>
