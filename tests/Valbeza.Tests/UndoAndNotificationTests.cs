@@ -132,6 +132,21 @@ namespace Valbeza.Tests
             Assert.Equal(NotifyCollectionChangedAction.Remove, rangeEvents[1].Action);
         }
 
+        [Fact]
+        public void MoveIsReportedWithTheSameIndexesBeforeAndAfter()
+        {
+            var collection = new ObservableRangeCollection<string>(new[] { "a", "b", "c" });
+            NotifyCollectionChangedEventArgs changing = null, changed = null;
+            collection.RangeChanging += (_, args) => changing = args;
+            collection.RangeChanged += (_, args) => changed = args;
+
+            collection.Move(0, 2);
+
+            Assert.Equal(new[] { "b", "c", "a" }, collection);
+            Assert.Equal((0, 2), (changing.OldStartingIndex, changing.NewStartingIndex));
+            Assert.Equal((0, 2), (changed.OldStartingIndex, changed.NewStartingIndex));
+        }
+
         private class Listener
         {
             public static int Calls;

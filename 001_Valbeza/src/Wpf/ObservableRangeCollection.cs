@@ -234,8 +234,8 @@ namespace Valbeza.Wpf
         {
             FireRangeChanging(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Move,
                     this[oldIndex],
-                    oldIndex,
-                    newIndex));
+                    newIndex,
+                    oldIndex));
 
             base.MoveItem(oldIndex, newIndex);
         }
