@@ -845,10 +845,9 @@ namespace Valbeza.License
         {
             if (LicenseBorrowStatus == LicenseBorrowStatus.CanBorrow)
             {
-                // Returns true whenever borrowing was allowed and tried, even if the provider's
-                // borrow failed. The provider's result only sets the licence validity.
-                UpdateLicenseStatusAndRefreshTimer(_provider.BorrowLicense(returnDate, _licenseSource));
-                return true;
+                bool borrowed = _provider.BorrowLicense(returnDate, _licenseSource);
+                UpdateLicenseStatusAndRefreshTimer(borrowed);
+                return borrowed;
             }
 
             return false;
