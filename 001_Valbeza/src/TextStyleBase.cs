@@ -585,10 +585,15 @@ namespace Valbeza
             {
                 if (!_htPropertyToIndex.ContainsKey((object)propertyName))
                     return;
-                // Removing a setter shifts every later setter down by one, but the stored indexes
-                // of those later properties are not renumbered here.
-                Style.Setters.RemoveAt((int)_htPropertyToIndex[(object)propertyName]);
+                // Removing a setter shifts every later setter down by one: renumber their indexes.
+                int removedIndex = (int)_htPropertyToIndex[(object)propertyName];
+                Style.Setters.RemoveAt(removedIndex);
                 _htPropertyToIndex.Remove((object)propertyName);
+                foreach (object key in _htPropertyToIndex.Keys.Cast<object>().ToList())
+                {
+                    if ((int)_htPropertyToIndex[key] > removedIndex)
+                        _htPropertyToIndex[key] = (object)((int)_htPropertyToIndex[key] - 1);
+                }
             }
             else
             {
