@@ -38,7 +38,7 @@ public static class TextRangeExtension
                     }
                     if (element is Span elementSpan)
                     {
-                        (atStartOfHyperlink ? elementSpan.Inlines : elementSpan.Inlines.Reverse()).Each(inlines.Push);
+                        (atStartOfHyperlink ? elementSpan.Inlines.Reverse() : elementSpan.Inlines).Each(inlines.Push);
                         continue;
                     }
                     // Any inline that is neither a Run nor a Span ends the search, and the result
