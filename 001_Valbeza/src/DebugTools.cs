@@ -90,7 +90,8 @@ namespace Valbeza
 
 		private static void Report(string message, string detail)
 		{
-			// Reading the settings can fail and assert again; such a nested failure is not reported.
+			Trace.Fail(message, detail);
+			// Reading the settings can fail and assert again; such a nested failure is not logged.
 			if (_reporting)
 			{
 				return;
@@ -98,7 +99,6 @@ namespace Valbeza
 			_reporting = true;
 			try
 			{
-				Trace.Fail(message, detail);
 				if (Properties.Settings.Default.CreateAssertionLogs)
 				{
 					LogError(message + Environment.NewLine + detail);
