@@ -150,8 +150,20 @@ namespace Valbeza
       /// </summary>
       private static void CreateBitmapFromDib(Stream dib, Stream outStream)
       {
-         int headerSize = new BinaryReader( dib ).ReadInt32();
+         var reader = new BinaryReader( dib );
+         int headerSize = reader.ReadInt32();
          int dataSize = (int)(dib.Length - headerSize);
+
+         // The pixels follow the info header, the three colour masks that a 40-byte header with
+         // BI_BITFIELDS (3) carries, and the colour table: biClrUsed entries, or 2^biBitCount when
+         // that is 0 and biBitCount is at most 8.
+         dib.Position = 14;
+         int bitCount = reader.ReadInt16();
+         int compression = reader.ReadInt32();
+         dib.Position = 32;
+         int colorsUsed = reader.ReadInt32();
+         int masksSize = headerSize == 40 && compression == 3 ? 12 : 0;
+         int paletteSize = 4 * (colorsUsed == 0 && bitCount <= 8 ? 1 << bitCount : colorsUsed);
 
          int fileSize = 14 + headerSize + dataSize;
          var ret = new BinaryWriter( outStream );
@@ -162,7 +174,7 @@ namespace Valbeza
          ret.Write( fileSize ); //bfSize
          ret.Write( 0 ); //Reserved to 0
 
-         ret.Write( 14 + headerSize ); //bfOffBits --- offset - file header size + dib header size
+         ret.Write( 14 + headerSize + masksSize + paletteSize ); //bfOffBits --- offset - file header size + dib header size + masks + colour table
 
          //We now have a proper BMP file header
          //Copy the remainder (all the bitmap data) to target
@@ -184,7 +196,7 @@ namespace Valbeza
                }
                catch (OutOfMemoryException)
                { //see VSO453754: Ms::GetDib might throw an OOM
-                  img = CreateBitmapSourceFromStream( data.GetData( DataFormats.Bitmap , false) as Stream ); //we might lose transparency info this way
+                  img = data.GetData( DataFormats.Bitmap , false) as BitmapSource; //not a stream, but the image itself; we might lose transparency info this way
                }
             }
             catch(COMException)
@@ -255,10 +267,25 @@ namespace Valbeza
                try
                {
                   clipboardContents.Position = 0;
-                  var parserContext = new ParserContext();
-                  parserContext.XmlSpace = "preserve";
+                  var schemaContext = XamlReader.GetWpfSchemaContext();
+                  var settings = new System.Xaml.XamlXmlReaderSettings { XmlSpacePreserve = true };
 
-                  item = XamlReader.Load( dstream, parserContext );
+                  // The data may come from another program: it is read through first, and a type
+                  // that can run code or load other content while it is built is refused.
+                  var nodes = new System.Xaml.XamlNodeList( schemaContext );
+                  using( var reader = new System.Xaml.XamlXmlReader( dstream, schemaContext, settings ) )
+                  {
+                     while( reader.Read() )
+                     {
+                        if( reader.NodeType == System.Xaml.XamlNodeType.StartObject && IsRestrictedXamlType( reader.Type.UnderlyingType ) )
+                        {
+                           throw new XamlParseException( "Type not allowed in pasted data: " + reader.Type.Name );
+                        }
+                        nodes.Writer.WriteNode( reader );
+                     }
+                  }
+                  nodes.Writer.Close();
+                  item = XamlReader.Load( nodes.GetReader() );
                }
                catch(Exception e)
                {
@@ -274,6 +301,23 @@ namespace Valbeza
       public bool HasImage()
       {
          return Clipboard.ContainsImage();
+      }
+
+      private static readonly string[] _restrictedXamlTypes =
+      {
+         "System.Windows.Data.ObjectDataProvider", "System.Windows.ResourceDictionary",
+         "System.Configuration.Install.AssemblyInstaller", "System.Activities.Presentation.WorkflowDesigner",
+         "System.Windows.Forms.BindingSource"
+      };
+
+      private static bool IsRestrictedXamlType( Type type )
+      {
+         for( ; type != null; type = type.BaseType )
+         {
+            if( _restrictedXamlTypes.Contains( type.FullName ) )
+               return true;
+         }
+         return false;
       }
 
       public bool HasPrimeObject()
