@@ -128,9 +128,7 @@ namespace Valbeza
                     switch (element.SerializeAs)
                     {
                         case SettingsSerializeAs.String:
-                            // A null PropertyValue with a non-null SerializedValue would throw
-                            // here.
-                            valueNode.InnerText = value.ToString();
+                            valueNode.InnerText = (string)pair.SerializedValue;
                             break;
                         case SettingsSerializeAs.Xml:
                             using (StringWriter writer = new StringWriter())
@@ -142,12 +140,15 @@ namespace Valbeza
                                 {
                                     XmlNode importNode = valueNode.OwnerDocument.ImportNode(xd.DocumentElement, true);
                                     // The serialized root replaces the existing child of the same
-                                    // element name. If no such child exists, nothing is replaced
-                                    // and the value stays as it was.
+                                    // element name. If no such child exists, it is added.
                                     XmlNode self = valueNode.SelectSingleNode(importNode.Name);
-                                    if (DebugTools.AssertNotNull(self).Passed)
+                                    if (self != null)
                                     {
                                         valueNode.ReplaceChild(importNode, self);
+                                    }
+                                    else
+                                    {
+                                        valueNode.AppendChild(importNode);
                                     }
                                 }
                             }

@@ -145,7 +145,7 @@ namespace Valbeza
                   switch(setting.SerializeAs)
                   {
                      case SettingsSerializeAs.String:
-                        node.InnerText = val.ToString();
+                        node.InnerText = (string)propval.SerializedValue;
                         break;
                      case SettingsSerializeAs.Xml:
                         using(var writer = new StringWriter())
@@ -158,9 +158,13 @@ namespace Valbeza
                            {
                               var newNode = node.OwnerDocument.ImportNode(valueDocument.DocumentElement, true);
                               var oldNode = node.SelectSingleNode(newNode.Name);
-                              if(DebugTools.AssertNotNull(oldNode).Passed)
+                              if(oldNode != null)
                               {
                                  node.ReplaceChild(newNode, oldNode);
+                              }
+                              else
+                              {
+                                 node.AppendChild(newNode);
                               }
                            }
                         }
