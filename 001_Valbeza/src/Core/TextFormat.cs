@@ -280,7 +280,7 @@ namespace Valbeza.Core
                     MixedFontStyle = true;
                 }
                 if (MixedTextDecorations || agreesWith.MixedTextDecorations ||
-                    !TextDecorations.Equals(agreesWith.TextDecorations))
+                    !(TextDecorations == agreesWith.TextDecorations || TextDecorationsEquals(TextDecorations, agreesWith.TextDecorations)))
                 {
                     MixedTextDecorations = true;
                 }
@@ -640,6 +640,7 @@ namespace Valbeza.Core
             MixedBackground = tf.MixedBackground;
             MixedMarkerStyle = tf.MixedMarkerStyle;
             MixedTextAlignment = tf.MixedTextAlignment;
+            MixedStyle = tf.MixedStyle;
             Margin = tf.Margin;
             TextIndent = tf.TextIndent;
         }
@@ -1245,6 +1246,16 @@ namespace Valbeza.Core
             {
                 textRange.ApplyPropertyValue(TextAlignmentProperty, (TextAlignment?)value);
             }
+            else if (property == MarkerStyleProperty &&
+                     !value.Equals(textRange.GetPropertyValue(MarkerStyleProperty)))
+            {
+                textRange.ApplyPropertyValue(MarkerStyleProperty, (TextMarkerStyle)value);
+            }
+            else if (property == MarginProperty &&
+                     !value.Equals(textRange.GetPropertyValue(MarginProperty)))
+            {
+                textRange.ApplyPropertyValue(MarginProperty, (Thickness)value);
+            }
         }
 
         public void UpdateAccordingTo(TextFormat tf)
@@ -1332,7 +1343,7 @@ namespace Valbeza.Core
                 FontStyle = useDefaultValues ? FontStyles.Normal : tf.FontStyle;
             }
             // Decorations and Background are skipped while this format's own value is null.
-            if (TextDecorations != null && !EqualsAllValues(tf.TextDecorations, TextDecorations))
+            if (TextDecorations != null && !TextDecorationsEquals(tf.TextDecorations, TextDecorations))
             {
                 TextDecorations = useDefaultValues ? new TextDecorationCollection() : tf.TextDecorations;
             }
