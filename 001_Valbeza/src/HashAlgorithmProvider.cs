@@ -8,6 +8,8 @@ namespace Valbeza {
   {
     #region Private fields
 
+    // One hash object a thread, so threads and providers never share one mid-computation.
+    [ThreadStatic]
     private static HashAlgorithm _hashAlgorithm;
 
     #endregion

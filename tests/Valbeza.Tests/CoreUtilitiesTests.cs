@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Valbeza.IO;
 using Valbeza.Matrices;
@@ -104,7 +105,18 @@ namespace Valbeza.Tests
 
                 var copy = new MemoryStream();
                 StreamUtils.CopyStream(new MemoryStream(Encoding.UTF8.GetBytes("worksheet")) { Position = 4 }, copy);
-                Assert.Equal("worksheet", Encoding.UTF8.GetString(copy.ToArray()));
+                Assert.Equal("sheet", Encoding.UTF8.GetString(copy.ToArray()));
+
+                // Two threads hashing at once, each through its own provider, get the right digests.
+                var data = Enumerable.Range(0, 1 << 19).Select(i => (byte)i).ToArray();
+                var expected = new HashAlgorithmProvider().GetDisposableHash().ComputeHash(data);
+                var start = new Barrier(2);
+                var digests = Task.WhenAll(Enumerable.Range(0, 2).Select(_ => Task.Factory.StartNew(() =>
+                {
+                    start.SignalAndWait();
+                    return Enumerable.Range(0, 50).Select(__ => new HashAlgorithmProvider().ComputeHash(data)).ToList();
+                }, TaskCreationOptions.LongRunning))).Result;
+                Assert.All(digests.SelectMany(d => d), digest => Assert.Equal(expected, digest));
             }
             finally
             {
@@ -124,6 +136,11 @@ namespace Valbeza.Tests
             var copy = Path.GetTempFileName();
             EmbeddedResourceCopier.Copy(typeof(FileUtils).Assembly, "Valbeza.Core.AppVersion.json", copy);
             Assert.Contains("CurrentFormatVersion", File.ReadAllText(copy));
+            // Binary content is copied byte for byte.
+            EmbeddedResourceCopier.Copy(typeof(FileUtils).Assembly, "Valbeza.g.resources", copy);
+            var resource = new MemoryStream();
+            typeof(FileUtils).Assembly.GetManifestResourceStream("Valbeza.g.resources").CopyTo(resource);
+            Assert.Equal(resource.ToArray(), File.ReadAllBytes(copy));
             File.Delete(copy);
 
             var version = typeof(FileUtils).Assembly.GetName().Version.ToString();

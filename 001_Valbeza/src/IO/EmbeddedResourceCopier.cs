@@ -19,19 +19,8 @@ namespace Valbeza.IO
         var buffer = new byte[stream.Length];
         stream.Read(buffer, 0, (int)stream.Length);
 
-        // Each byte becomes one char, and StreamWriter writes UTF-8, so bytes of 128 or above come
-        // out as two bytes each.
-        var chars = new char[stream.Length];
-        for (int i = 0; i < stream.Length; i++)
-        {
-          chars[i] = (char)buffer[i];
-        }
-
-        using (StreamWriter sw = new StreamWriter(destinationFilePath))
-        {
-          sw.Write(chars);
-          sw.Flush();
-        }
+        // The bytes are written as they are, so binary and non-ASCII content is copied unchanged.
+        File.WriteAllBytes(destinationFilePath, buffer);
       }
     }
   }

@@ -17,19 +17,7 @@ namespace Valbeza.IO
       byte[] buffer = new byte[4096];
       int read;
 
-      // Rewinds seekable sources, so the whole stream is copied whatever its current position;
-      // non-seekable ones copy from where they are.
-      if (source.CanSeek)
-      {
-        try
-        {
-          source.Position = 0;
-        }
-        catch (System.NotSupportedException)
-        {
-          //ignore
-        }
-      }
+      // Copies from the source's current position to its end.
       while ((read = source.Read(buffer, 0, 4096)) > 0)
       {
         target.Write(buffer, 0, read);

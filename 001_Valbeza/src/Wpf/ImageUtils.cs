@@ -45,6 +45,8 @@ namespace Valbeza.Wpf
 				{
 					if (StreamUtils.GetStreamHash(source).SequenceEqual(originalStreamHash))
 					{
+						// Hashing left the source at its end.
+						source.Position = 0;
 						StreamUtils.CopyStream(source, targetStream);
 						return;
 					}
