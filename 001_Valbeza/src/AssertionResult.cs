@@ -35,11 +35,12 @@ namespace Valbeza
         }
 
         /// <summary>
-        /// Compares Passed, not references. Returns false whenever either operand is null.
+        /// Compares Passed, not references. Two nulls are equal; a null and a result are not.
         /// </summary>
         public static bool operator ==(AssertionResult lhs, AssertionResult rhs)
         {
-            return (!ReferenceEquals(lhs, null) &&
+            return ReferenceEquals(lhs, rhs) ||
+                   (!ReferenceEquals(lhs, null) &&
                     !ReferenceEquals(rhs, null) &&
                     (lhs.Passed == rhs.Passed));
         }
@@ -51,7 +52,7 @@ namespace Valbeza
 
         public override bool Equals(object obj)
         {
-            return this == (AssertionResult)obj;
+            return this == obj as AssertionResult;
         }
 
         /// <summary>

@@ -14,6 +14,15 @@ namespace Valbeza
     {
         public static bool Equal(object left, object right)
         {
+            return Equal(left, right, new List<Tuple<object, object>>());
+        }
+
+        /// <summary>
+        /// <paramref name="compared"/> holds the pairs already met, so a back-reference to a pair
+        /// still being compared counts as equal there and the outer comparison decides.
+        /// </summary>
+        private static bool Equal(object left, object right, List<Tuple<object, object>> compared)
+        {
             // Reference check first; it also makes two nulls equal.
             if (left == right)
             {
@@ -37,6 +46,12 @@ namespace Valbeza
                 return left.Equals(right);
             }
 
+            if (compared.Any(pair => ReferenceEquals(pair.Item1, left) && ReferenceEquals(pair.Item2, right)))
+            {
+                return true;
+            }
+            compared.Add(Tuple.Create(left, right));
+
             // Strings are not value types, so they arrive here and are compared character by
             // character.
             if (left is IEnumerable)
@@ -48,8 +63,8 @@ namespace Valbeza
                     return false;
                 }
 
+                // A new enumerator starts at the beginning; iterators do not support Reset.
                 IEnumerator rightEnum = rightEnumerable.GetEnumerator();
-                rightEnum.Reset();
                 foreach (object o in (left as IEnumerable))
                 {
                     if (!rightEnum.MoveNext())
@@ -57,7 +72,7 @@ namespace Valbeza
                         return false;
                     }
 
-                    if (!Equal(o, rightEnum.Current))
+                    if (!Equal(o, rightEnum.Current, compared))
                     {
                         return false;
                     }
@@ -68,19 +83,20 @@ namespace Valbeza
             }
 
             // Properties are compared before fields; once a property differs, the fields are not
-            // read.
+            // read. Indexers take arguments and are skipped.
             return type.GetProperties(BindingFlags.Instance |
                                       BindingFlags.Public |
                                       BindingFlags.NonPublic |
                                       BindingFlags.GetProperty)
+                       .Where(info => info.GetIndexParameters().Length == 0)
                        .All(info => Equal(info.GetValue(left, null),
-                                          info.GetValue(right, null))) &&
+                                          info.GetValue(right, null), compared)) &&
                    type.GetFields(BindingFlags.Instance |
                                   BindingFlags.Public |
                                   BindingFlags.NonPublic |
                                   BindingFlags.GetField)
                        .All(info => Equal(info.GetValue(left),
-                                          info.GetValue(right)));
+                                          info.GetValue(right), compared));
         }
     }
 }

@@ -15,17 +15,17 @@ public static class StringExtension
 
     /// <summary>
     /// Matches control characters other than tab, line feed and carriage return, lone surrogate
-    /// code units and the two noncharacters, none of which XML allows.
+    /// code units and the two noncharacters, none of which XML allows. A surrogate pair is kept.
     /// </summary>
     private static Regex _invalidXmlChars =
-        new Regex(@"[\u0000-\u0008\u000B\u000C\u000E-\u001F\uD800-\uDFFF\uFFFE\uFFFF]+");
+        new Regex(@"[\u0000-\u0008\u000B\u000C\u000E-\u001F\uFFFE\uFFFF]+|[\uD800-\uDBFF](?![\uDC00-\uDFFF])|(?<![\uD800-\uDBFF])[\uDC00-\uDFFF]");
 
     /// <summary>
-    /// Any surrogate code unit fails this check, so strings holding characters outside the Basic
-    /// Multilingual Plane are reported invalid.
+    /// A surrogate code unit passes this check only as part of a pair, so characters outside the
+    /// Basic Multilingual Plane are valid and lone surrogates are not.
     /// </summary>
     private static Regex _validXmlString =
-        new Regex(@"^[\u0009\u000A\u000D\u0020-\uD7FF\uE000-\uFFFD]*$");
+        new Regex(@"^(?:[\u0009\u000A\u000D\u0020-\uD7FF\uE000-\uFFFD]|[\uD800-\uDBFF][\uDC00-\uDFFF])*$");
 
     /// <summary>
     /// Highest 7-bit code; anything above counts as non-ASCII.

@@ -14,10 +14,10 @@ public class StringToDoubleCollectionConverter : IValueConverter
 
     public IEnumerable<double> Convert(string strValue)
     {
-        // Parses with the current culture and gives NaN for unparsable parts, e.g. "1,x,3" gives
-        // 1, NaN, 3; null input returns null.
+        // Parses with the invariant culture that ConvertBack writes with and gives NaN for
+        // unparsable parts, e.g. "1,x,3" gives 1, NaN, 3; null input returns null.
         return strValue?.Split(Separator)
-            .Select(str => double.TryParse(str, out var dim) ? dim : double.NaN);
+            .Select(str => double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out var dim) ? dim : double.NaN);
     }
 
     /// <summary>
@@ -33,8 +33,7 @@ public class StringToDoubleCollectionConverter : IValueConverter
         if (DebugTools.AssertNotNull(arrDoubles).Failed)
             return null;
         
-        // Writes with the invariant culture while reading uses the current culture, so a round
-        // trip can differ under cultures that use a comma as decimal separator.
+        // Writes with the invariant culture, as reading does, so a round trip keeps the values.
         return string.Join(Separator.ToString(),
             arrDoubles.Select(dim => dim.ToString(CultureInfo.InvariantCulture)));
     }

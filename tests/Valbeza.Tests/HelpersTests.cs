@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using Valbeza.License;
 using Xunit;
@@ -32,6 +33,53 @@ namespace Valbeza.Tests
             var interval = new Interval { Lower = 10, Upper = 0 };
             Assert.Equal(0.75, interval.Normalize(2.5));
             Assert.Equal(2.5, interval.GetValueByNormalizedPosition(0.75));
+        }
+
+        private class Node
+        {
+            public Node Parent;
+            public List<Node> Children = new List<Node>();
+            public int[] Cells = { 1, 2 };
+            public int this[int index] => Cells[index];
+
+            public static Node WithChild(int cell)
+            {
+                var parent = new Node();
+                parent.Children.Add(new Node { Parent = parent, Cells = new[] { cell } });
+                return parent;
+            }
+        }
+
+        private static IEnumerable<int> Numbers(int last)
+        {
+            for (int i = 1; i <= last; i++)
+                yield return i;
+        }
+
+        [Fact]
+        public void MemberwiseComparesIteratorsIndexedClassesAndBackReferences()
+        {
+            Assert.True(Memberwise.Equal(Numbers(3), Numbers(3)));
+            Assert.False(Memberwise.Equal(Numbers(3), Numbers(2)));
+            Assert.True(Memberwise.Equal(Node.WithChild(5), Node.WithChild(5)));
+            Assert.False(Memberwise.Equal(Node.WithChild(5), Node.WithChild(6)));
+        }
+
+        [Fact]
+        public void XmlTextKeepsSurrogatePairsAndDropsLoneSurrogates()
+        {
+            Assert.Equal("a\U0001F600bc", "a\U0001F600b\uD800c\u0001".StripInvalidXmlChars());
+            Assert.True("a\U0001F600".IsValidXmlString());
+            Assert.False("a\uDC00".IsValidXmlString());
+        }
+
+        [Fact]
+        public void AssertionResultsCompareByOutcomeAndNullOnlyEqualsNull()
+        {
+            AssertionResult none = null;
+            Assert.False(none != null);
+            Assert.True(AssertionResult.FailedResult != null);
+            Assert.False(AssertionResult.FailedResult == AssertionResult.PassedResult);
         }
     }
 }
