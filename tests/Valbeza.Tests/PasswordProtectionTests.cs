@@ -127,6 +127,8 @@ namespace Valbeza.Tests
             Assert.True(withTimestamp.ShowTimestamp);
             Assert.Equal(ProtectionLevel.Selection, withTimestamp.ProtectionLevel);
             Assert.Null(withoutTimestamp.Timestamp);
+            // A record read without a level has the default one.
+            Assert.Equal(ProtectionLevel.None, new ProtectionData(new ProtectionDataType()).ProtectionLevel);
         }
     }
 }

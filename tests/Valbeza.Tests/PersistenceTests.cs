@@ -157,6 +157,17 @@ namespace Valbeza.Tests
             }
         }
 
+        [Fact]
+        public void TextStyleWithTheDefaultMarginReadsItBack()
+        {
+            var serializer = new XmlSerializer(typeof(presentationTextRendering));
+            var text = new StringWriter();
+            serializer.Serialize(text, new presentationTextRendering(new[] { new presentationTextRenderingTextStyle { margin = "0,0,0,0" } }));
+
+            var read = (presentationTextRendering)serializer.Deserialize(new StringReader(text.ToString()));
+            Assert.Equal("0,0,0,0", read.textStyles.Single().margin);
+        }
+
         public class FieldLike
         {
             public object fileName { get; set; }

@@ -91,7 +91,8 @@ namespace Valbeza.PersistentData {
             {
                 var settings = new EnumHelper.EnumHelperSettings { IgnoreCase = true, AssertOnParseFailure = true };
                 ProtectionLevel res;
-                EnumHelper.TryParse(string.Join(", ", this.ProtectionLevel), out res, settings);
+                // No level read or set counts as the one default level the setter also stores.
+                EnumHelper.TryParse(string.Join(", ", this.ProtectionLevel ?? new ProtectionLevelType[1]), out res, settings);
                 return res;
             }
             set

@@ -461,9 +461,11 @@ namespace Valbeza.PersistentData
 					if (container.header != null)
 					{
 						var headerWrapper = new header();
-						// Only the regions array is taken from the deserialized header and is
-						// handed on without a copy.
+						// The regions array and the conversion fields are taken from the
+						// deserialized header; the array is handed on without a copy.
 						headerWrapper.regions = container.header.regions;
+						headerWrapper.convertedfrom = container.header.convertedfrom;
+						headerWrapper.convertedfromSpecified = container.header.convertedfromSpecified;
 						_containerWrapper.Header = headerWrapper;
 					}
 				
@@ -471,6 +473,8 @@ namespace Valbeza.PersistentData
 					{
 						var headerWrapper = new header();
 						headerWrapper.regions = container.firstPageHeader.regions;
+						headerWrapper.convertedfrom = container.firstPageHeader.convertedfrom;
+						headerWrapper.convertedfromSpecified = container.firstPageHeader.convertedfromSpecified;
 						_containerWrapper.FirstPageHeader = headerWrapper;
 					}
 				}
@@ -566,9 +570,11 @@ namespace Valbeza.PersistentData
 					if (container.footer != null)
 					{
 						var footerWrapper = new footer();
-						// Only the regions array is taken from the deserialized footer and is
-						// handed on without a copy.
+						// The regions array and the conversion fields are taken from the
+						// deserialized footer; the array is handed on without a copy.
 						footerWrapper.regions = container.footer.regions;
+						footerWrapper.convertedfrom = container.footer.convertedfrom;
+						footerWrapper.convertedfromSpecified = container.footer.convertedfromSpecified;
 						_containerWrapper.Footer = footerWrapper;
 					}
 				
@@ -576,6 +582,8 @@ namespace Valbeza.PersistentData
 					{
 						var footerWrapper = new footer();
 						footerWrapper.regions = container.firstPageFooter.regions;
+						footerWrapper.convertedfrom = container.firstPageFooter.convertedfrom;
+						footerWrapper.convertedfromSpecified = container.firstPageFooter.convertedfromSpecified;
 						_containerWrapper.FirstPageFooter = footerWrapper;
 					}
 				}

@@ -274,7 +274,7 @@ namespace Valbeza.PersistentDataObjects {
             }
         }
 
-        public presentationTextRendering(presentationTextRenderingTextStyle[] mathcad1XStyles) {
+        public presentationTextRendering(presentationTextRenderingTextStyle[] mathcad1XStyles) : this() {
             this.textStyles = mathcad1XStyles;
         }
     }
@@ -322,6 +322,7 @@ namespace Valbeza.PersistentDataObjects {
             this.baselineField = "false";
             this.backgroundField = "Transparent";
             this.foregroundField = "Black";
+            this.marginField = "0,0,0,0";
             this.markerStyleField = "None";
             this.textIndentField = "0";
             this.textAlignmentField = "Left";
