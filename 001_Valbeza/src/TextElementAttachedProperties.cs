@@ -341,7 +341,7 @@ namespace Valbeza
 					// The background goes on the whole document when applying to a selection, or,
 					// when not applying, if the document already has a non-transparent
 					// SolidColorBrush background that the user did not change.
-					if ((isSelected & isApply) || (rtb.Document.Background != null) && ((SolidColorBrush)rtb.Document.Background).Color != Colors.Transparent && !isApply && !textStyle.IsModifyPropertyString(TextElement.BackgroundProperty.Name, rtb.Document.GetValue(TextElement.BackgroundProperty)))
+					if ((isSelected & isApply) || rtb.Document.Background is SolidColorBrush documentBackground && documentBackground.Color != Colors.Transparent && !isApply && !textStyle.IsModifyPropertyString(TextElement.BackgroundProperty.Name, rtb.Document.GetValue(TextElement.BackgroundProperty)))
 					{
 						rtb.Document.SetValue(TextElement.BackgroundProperty, textStyle.Background);
 					}

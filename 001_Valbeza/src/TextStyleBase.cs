@@ -337,16 +337,16 @@ namespace Valbeza
 
         public static void MergeBasedOnSetters(Style style, Style basedOn)
         {
-            if (basedOn.BasedOn != null)
-                MergeBasedOnSetters(style, basedOn.BasedOn);
             foreach (Setter setter in basedOn.Setters.OfType<Setter>())
             {
                 // Local setters win. A base value is added only when the style has nothing for
-                // that property. Because the recursion runs the farthest ancestor first, the
-                // nearest base that has a value is not the one that fills the gap.
+                // that property. Because the recursion runs the farthest ancestor last, the
+                // nearest base that has a value is the one that fills the gap.
                 if (style.GetSetterValue(setter.Property) == null)
                     style.Setters.Add((SetterBase)new Setter(setter.Property, setter.Value));
             }
+            if (basedOn.BasedOn != null)
+                MergeBasedOnSetters(style, basedOn.BasedOn);
         }
 
         public void UpdateBasedOn(
@@ -371,48 +371,46 @@ namespace Valbeza
             }
             Style checkedStyle = new Style(Style.TargetType, (Style)checkedBasedOn);
             _htPropertyToIndex.Clear();
-            if (basedOn != null)
+            foreach (Setter setter in Style.Setters.OfType<Setter>())
             {
-                foreach (Setter setter in Style.Setters.OfType<Setter>())
+                // Without a base every setter is kept as a local value.
+                object setterValue = basedOn?.GetSetterValue(setter.Property.Name, isFixInHeritage);
+                bool flag;
+                if (setterValue is Brush brush)
                 {
-                    object setterValue = basedOn.GetSetterValue(setter.Property.Name, isFixInHeritage);
-                    bool flag;
-                    if (setterValue is Brush brush)
-                    {
-                        // Brushes are compared by their string form because two separately built
-                        // brushes of the same colour are not Equal.
-                        flag = brush.ToString() != ((object)setter.Value).ToString();
-                    }
-                    else if (setterValue is double num)
-                    {
-                        // Doubles are compared after rounding to 3 decimals, so 12.0004 and
-                        // 12.0001 count as equal and the setter is dropped.
-                        double? nullable = new double?(Math.Round(num, 3));
-                        double d = Math.Round((double)setter.Value, 3);
-                        flag = !nullable.HasValue || nullable.GetValueOrDefault() != d;
-                    }
-                    else if (setterValue is TextDecorationCollection decorationCollection)
-                    {
-                        int count1 = decorationCollection.Count;
-                        TextDecorationCollection textDecorationCollection = (TextDecorationCollection)setter.Value;
-                        // Decoration collections count as different only when their sizes differ.
-                        // Two collections of the same size with different decorations are treated
-                        // as equal.
-                        flag = count1 != textDecorationCollection.Count;
-                    }
-                    else
-                        flag = setterValue != null && !setterValue.Equals(setter.Value);
-                    // A setter is kept as a local override when the base has no value for it, when
-                    // its value differs from the base, or when inheritance is not being fixed.
-                    // Otherwise it is dropped, so the value comes from the base.
-                    if (setterValue == null | flag || !isFixInHeritage)
-                    {
-                        checkedStyle.Setters.Add((SetterBase)new Setter(setter.Property, setter.Value));
-                        // The index is taken from checkedStyle, which becomes Style below, so the
-                        // table stays in step with the setters kept as local overrides.
-                        _htPropertyToIndex[(object)setter.Property.Name] = (object)(checkedStyle.Setters.Count - 1);
-                        UpdateMemberValue(setter.Property.Name, setter.Value);
-                    }
+                    // Brushes are compared by their string form because two separately built
+                    // brushes of the same colour are not Equal.
+                    flag = brush.ToString() != ((object)setter.Value).ToString();
+                }
+                else if (setterValue is double num)
+                {
+                    // Doubles are compared after rounding to 3 decimals, so 12.0004 and
+                    // 12.0001 count as equal and the setter is dropped.
+                    double? nullable = new double?(Math.Round(num, 3));
+                    double d = Math.Round((double)setter.Value, 3);
+                    flag = !nullable.HasValue || nullable.GetValueOrDefault() != d;
+                }
+                else if (setterValue is TextDecorationCollection decorationCollection)
+                {
+                    int count1 = decorationCollection.Count;
+                    TextDecorationCollection textDecorationCollection = (TextDecorationCollection)setter.Value;
+                    // Decoration collections count as different only when their sizes differ.
+                    // Two collections of the same size with different decorations are treated
+                    // as equal.
+                    flag = count1 != textDecorationCollection.Count;
+                }
+                else
+                    flag = setterValue != null && !setterValue.Equals(setter.Value);
+                // A setter is kept as a local override when the base has no value for it, when
+                // its value differs from the base, or when inheritance is not being fixed.
+                // Otherwise it is dropped, so the value comes from the base.
+                if (setterValue == null | flag || !isFixInHeritage)
+                {
+                    checkedStyle.Setters.Add((SetterBase)new Setter(setter.Property, setter.Value));
+                    // The index is taken from checkedStyle, which becomes Style below, so the
+                    // table stays in step with the setters kept as local overrides.
+                    _htPropertyToIndex[(object)setter.Property.Name] = (object)(checkedStyle.Setters.Count - 1);
+                    UpdateMemberValue(setter.Property.Name, setter.Value);
                 }
             }
             UpdateBasedOnMembersValue(checkedStyle.BasedOn);

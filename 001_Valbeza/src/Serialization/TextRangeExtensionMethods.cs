@@ -196,9 +196,10 @@ namespace Valbeza.Serialization
                 {
                     var sectionBlocks = section.Blocks;
 
-                    // Insertion starts after the container's first block, so the new blocks follow
-                    // it in their original order.
-                    var lastBlock = blockCollection.FirstBlock;
+                    // Insertion starts after the paragraph that holds the insertion point, or after
+                    // the container's first block when the point is outside a paragraph, so the
+                    // new blocks follow it in their original order.
+                    var lastBlock = blocks.Paragraph ?? blockCollection.FirstBlock;
                     foreach (var insertedBlock in sectionBlocks.ToList())
                     {
                         sectionBlocks.Remove(insertedBlock);

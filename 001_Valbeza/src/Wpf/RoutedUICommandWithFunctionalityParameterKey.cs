@@ -13,6 +13,7 @@ namespace Valbeza.Wpf
 
         public RoutedUICommandWithFunctionalityParameterKey() : base()
         {
+            PrimaryParameterToFunctionalityKeyDictionary = new Dictionary<object, EnumFunctionalityKey>();
         }
         public RoutedUICommandWithFunctionalityParameterKey(
             string text,

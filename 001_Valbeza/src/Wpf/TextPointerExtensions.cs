@@ -127,7 +127,8 @@ namespace Valbeza.Wpf
                 oldCharCountAtParagraph = nextPointer == null ? charsOffset : charsOffset + new TextRange(pointer, nextPointer).Text.Length;
             }
 
-            if (!(DebugTools.DevAssert(new TextRange(startPointer, pointer).Text.Length == skipNCharsAbs).Passed)) // [DEV] Double check position.
+            // A null start, or a move past the document's start, leaves no position.
+            if (pointer == null || !(DebugTools.DevAssert(new TextRange(startPointer, pointer).Text.Length == skipNCharsAbs).Passed)) // [DEV] Double check position.
             {
                 return null;
             }

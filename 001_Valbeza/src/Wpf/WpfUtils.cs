@@ -171,13 +171,13 @@ namespace Valbeza.Wpf
 			if (child == null)
 				return default(T);
 
-			var ret = child as T;
-			if (ret != null)
-				return ret;
-
 			// topParent itself is never returned, even when it is a T.
 			if (topParent == child)
 				return default(T);
+
+			var ret = child as T;
+			if (ret != null)
+				return ret;
 
 			return TryFindVisualAncestorUntilGivenAncestorIsReached<T>(child, topParent, includeLogical);
 			}
@@ -1103,11 +1103,11 @@ namespace Valbeza.Wpf
 		/// <param name="dependencyProperty"><see cref="DependencyProperty"/> by which <param name="element"/> is managing its binding.</param>
 		public static void ClearValuePreserveBinding(FrameworkElement element, DependencyProperty dependencyProperty, object defaultValue)
 			{
-			// A local SetValue on a bound property would replace the binding, so the binding is
-			// kept only when one exists; otherwise the local value is cleared and the default or
-			// inherited value applies.
+			// A local SetValue on a bound property would replace the binding, so a bound property
+			// takes the default as its current value and keeps the binding; otherwise the local
+			// value is cleared and the default or inherited value applies.
 			if (BindingOperations.IsDataBound(element, dependencyProperty))
-				element.SetValue(dependencyProperty, defaultValue);
+				element.SetCurrentValue(dependencyProperty, defaultValue);
 			else
 				element.ClearValue(dependencyProperty);
 			}
