@@ -107,11 +107,16 @@ namespace Valbeza.Tests
                 observed.Change("Size", 1, 2);
                 observed.Change("Size", 2, 3);
                 observed.Change("Name", "a", "b");
+                observed.Change<string>("Text", null, "a");
+                observed.Change("Text", "a", "b");
+                observed.Change<object>(null, null, null);
             }
             observed.Change("Size", 3, 4);
 
             Assert.Equal((1, 3), ((int)changes["Size"].oldValueHeld, (int)changes["Size"].newValueHeld));
             Assert.Equal(("a", "b"), ((string)changes["Name"].oldValueHeld, (string)changes["Name"].newValueHeld));
+            Assert.Equal((null, "b"), ((string)changes["Text"].oldValueHeld, (string)changes["Text"].newValueHeld));
+            Assert.True(changes.ContainsKey(""));
         }
 
         [Fact]
@@ -174,6 +179,14 @@ namespace Valbeza.Tests
             handlers.Remove(kept.Handle);
             handlers.Invoke(this, EventArgs.Empty);
             Assert.Equal(1, Listener.Calls);
+
+            // A handler that removes itself while the handlers run: the later ones still run.
+            EventHandler once = null;
+            once = (sender, args) => handlers.Remove(once);
+            handlers.Combine(once);
+            handlers.Combine(kept.Handle);
+            handlers.Invoke(this, EventArgs.Empty);
+            Assert.Equal(2, Listener.Calls);
             GC.KeepAlive(kept);
         }
     }

@@ -34,7 +34,8 @@ namespace Valbeza.Wpf
 
         private void OnPropertyChanged(object sender, PropertyChangedEventArgs args)
         {
-            var propertyName = args.PropertyName;
+            // A null name (all properties changed) is recorded under the empty name.
+            var propertyName = args.PropertyName ?? string.Empty;
             object oldValue = null;
             object newValue = null;
 
@@ -60,13 +61,8 @@ namespace Valbeza.Wpf
                 DebugTools.DevAssert(_propertiesUpdated[propertyName].newValueHeld == null ||
                                      _propertiesUpdated[propertyName].newValueHeld.Equals(oldValue));
 
-                //No old value held yet, take both values
-                if (_propertiesUpdated[propertyName].oldValueHeld == null)
-                    _propertiesUpdated[propertyName] = (oldValue, newValue);
-
-                //Add or update with the new value only
-                else
-                    _propertiesUpdated[propertyName] = (_propertiesUpdated[propertyName].oldValueHeld, newValue);
+                //Keep the first old value, even a null one, and update with the new value only
+                _propertiesUpdated[propertyName] = (_propertiesUpdated[propertyName].oldValueHeld, newValue);
             }
         }
 

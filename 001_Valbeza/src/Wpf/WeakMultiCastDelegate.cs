@@ -55,9 +55,9 @@ namespace Valbeza.Wpf
 		{
 			var expiredDelegates = new List<WeakDelegate>();
 
-			// Handlers are invoked in the order they were added; removal of dead ones waits until
-			// after the loop because changing the list during enumeration would throw.
-			foreach (var weakDelegate in _weakDelegates)
+			// Handlers are invoked in the order they were added, from a copy of the list, so a
+			// handler may add or remove handlers; dead ones are removed after the loop.
+			foreach (var weakDelegate in _weakDelegates.ToArray())
 			{
 				if (weakDelegate != null)
 				{
