@@ -7,10 +7,10 @@ namespace Valbeza;
 public static class EnumHelper
 {
     /// <summary>
-    /// Cache keyed by enum type; each entry is a string-to-value map. Not synchronized, so
-    /// concurrent parsing with the cache can corrupt it.
+    /// Cache keyed by enum type and the settings that decide a parse; each entry is a
+    /// string-to-value map. Not synchronized, so concurrent parsing with the cache can corrupt it.
     /// </summary>
-    private static readonly Dictionary<Type, IDictionary> _cache = new Dictionary<Type, IDictionary>();
+    private static readonly Dictionary<(Type, bool, bool), IDictionary> _cache = new Dictionary<(Type, bool, bool), IDictionary>();
     public static readonly EnumHelperSettings SettingsWithCacheAndAssert = new EnumHelperSettings()
         { AssertOnParseFailure = true, UseCache = true };
 
@@ -48,13 +48,12 @@ public static class EnumHelper
 
     private static bool TryParseWithCache<TEnum>(string valueToParse, out TEnum enumValue, EnumHelperSettings settings) where TEnum : struct
     {
-        var enumType = typeof(TEnum);
+        var enumType = (typeof(TEnum), settings.IgnoreCase, settings.AllowUndefinedNumericValues);
         // Only successful parses are cached, so invalid strings are parsed again on every call.
         _cache.TryGetValue(enumType, out var enumDict);
         
-        // The cache key is the raw input string, and entries are filled under whatever settings
-        // produced them, so later calls with other IgnoreCase or AllowUndefinedNumericValues
-        // settings may get a hit those settings would reject.
+        // The cache key is the raw input string, in a map kept apart for each IgnoreCase and
+        // AllowUndefinedNumericValues setting, so a hit is one those settings would accept.
         var dictionary = enumDict as Dictionary<string, TEnum>;
         if (dictionary != null &&
             dictionary.TryGetValue(valueToParse, out enumValue))

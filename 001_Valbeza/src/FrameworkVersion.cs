@@ -71,6 +71,7 @@ public static class FrameworkVersion
         if (ndpRegistry.GetSubKeyNames().OrderByDescending(x => x).First().Substring(1).StartsWith("4"))
         {
             _majorVersion = MajorVersions.Major4;
+            ndpRegistry.Dispose();
             ndpRegistry = Registry.LocalMachine.OpenSubKey(RegistryFrameworkVersionKey_4);
 
             if (ndpRegistry != null)
@@ -80,6 +81,7 @@ public static class FrameworkVersion
                     _versionID = (int)release;
             }
         }
+        ndpRegistry?.Dispose();
     }
 
     static FrameworkVersion()

@@ -81,7 +81,7 @@ namespace Valbeza.QualityAgentManager
                 if (String.IsNullOrEmpty(commandString))
                     return false;
 
-                var processInfo = new Process
+                using var processInfo = new Process
                 {
                     StartInfo =
                     {

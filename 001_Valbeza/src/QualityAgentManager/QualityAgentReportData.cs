@@ -108,7 +108,7 @@ namespace Valbeza.QualityAgentManager
 		{
 			get
 			{
-				return this._mathcadReleaseVersion.ToString(2);
+				return this._mathcadReleaseVersion == null ? String.Empty : this._mathcadReleaseVersion.ToString(2);
 			}
 		}
 

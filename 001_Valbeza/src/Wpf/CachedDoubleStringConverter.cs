@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Data;
 
 namespace Valbeza.Wpf
@@ -42,14 +43,16 @@ namespace Valbeza.Wpf
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {
-      strCache = (string)value;
       try
       {
-        doubleCache = double.Parse(strCache, NumberStyles.Float, CultureInfo.InvariantCulture);
+        // The caches change only when the text parses; otherwise the binding gets no value.
+        doubleCache = double.Parse((string)value, NumberStyles.Float, CultureInfo.InvariantCulture);
+        strCache = (string)value;
       }
       catch
       {
         DebugTools.FailAssertion("String parsing failed: Unable to convert input to double.");
+        return DependencyProperty.UnsetValue;
       }
 
       return doubleCache;

@@ -16,7 +16,7 @@ namespace Valbeza.Wpf
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (parameter != null && double.TryParse(parameter.ToString(), out double decreaseValue))
+            if (parameter != null && double.TryParse(parameter.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out double decreaseValue))
             {
                 // The value must be a boxed double. An int or null fails this cast.
                 return (double)value - decreaseValue;
@@ -26,7 +26,7 @@ namespace Valbeza.Wpf
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (parameter != null && double.TryParse(parameter.ToString(), out double decreaseValue))
+            if (parameter != null && double.TryParse(parameter.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out double decreaseValue))
             {
                 // Reverses Convert, so 80 with parameter "20" gives back 100.
                 return (double)value + decreaseValue;

@@ -19,10 +19,11 @@ public static class SchemasManager
 			{
 				if (_schema == null)
 				{
-					Stream stream = Valbeza.Serialization.SpiritResolver.Instance.GetStream(SchemaName);
-					// Loaded lazily on first use and cached. This is not thread-safe, and the
-					// resolver's stream is left open.
-					_schema = XmlSchema.Read(stream, null);
+					// Loaded lazily on first use and cached. This is not thread-safe.
+					using (Stream stream = Valbeza.Serialization.SpiritResolver.Instance.GetStream(SchemaName))
+					{
+						_schema = XmlSchema.Read(stream, null);
+					}
 				}
 				return _schema;
 			}

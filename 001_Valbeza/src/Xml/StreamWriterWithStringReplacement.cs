@@ -261,6 +261,7 @@ namespace Valbeza.Xml
                 if (DebugTools.DevAssert(_matchCharCount == 0) == AssertionE.Failed)
                 {
                     WritePartialMatch();
+                    _baseWriter.Flush();
                 }
 
                 _stringBuffer = null;

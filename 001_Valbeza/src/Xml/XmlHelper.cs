@@ -27,7 +27,7 @@ public static class XmlHelper
 		{
 			// The escape makes the text longer, so equal lengths prove no control character was
 			// present when none was expected.
-			DebugTools.DevAssert(innerText.Length == newChild.InnerText.Length);
+			DebugTools.DevAssert((innerText?.Length ?? 0) == newChild.InnerText.Length);
 		}
 		node.AppendChild(newChild);
 		return newChild;
