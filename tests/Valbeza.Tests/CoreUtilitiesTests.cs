@@ -93,7 +93,7 @@ namespace Valbeza.Tests
         }
 
         [Fact]
-        public void SameContentHashesAlikeAndOtherContentDiffers()
+        public async Task SameContentHashesAlikeAndOtherContentDiffers()
         {
             AppServiceRegistry.AddService<IHashAlgorithmProvider>(new HashAlgorithmProvider());
             try
@@ -111,11 +111,11 @@ namespace Valbeza.Tests
                 var data = Enumerable.Range(0, 1 << 19).Select(i => (byte)i).ToArray();
                 var expected = new HashAlgorithmProvider().GetDisposableHash().ComputeHash(data);
                 var start = new Barrier(2);
-                var digests = Task.WhenAll(Enumerable.Range(0, 2).Select(_ => Task.Factory.StartNew(() =>
+                var digests = await Task.WhenAll(Enumerable.Range(0, 2).Select(_ => Task.Factory.StartNew(() =>
                 {
                     start.SignalAndWait();
                     return Enumerable.Range(0, 50).Select(__ => new HashAlgorithmProvider().ComputeHash(data)).ToList();
-                }, TaskCreationOptions.LongRunning))).Result;
+                }, TaskCreationOptions.LongRunning)));
                 Assert.All(digests.SelectMany(d => d), digest => Assert.Equal(expected, digest));
             }
             finally
